@@ -1,0 +1,11 @@
+using Dorlaren.xSyncManager.LanguageManagement.Extentions;
+
+namespace Dorlaren.xSyncManager.Settings
+{
+    internal partial class LanguageEN
+    {
+        public LanguageEN()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dorlaren.xSyncManager.Settings
+{
+    partial class LanguageJP
+    {
+        public LanguageJP()
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,50 @@
+using Dorlaren.xSyncUILib.UI;
+using System;
+using System.Windows;
+
+namespace Dorlaren.xSyncSettingLib.UI
+{
+    public class ExternalDeviceSettingControlECViewModel : ViewModelBase
+    {
+
+        /// <summary>
+        /// llPDXǂ 
+        /// </summary>
+        public bool LaunchApp
+        {
+            get { return this._LaunchApp; }
+            set
+            {
+                this.SetProperty(ref this._LaunchApp, value, "LaunchApp");
+                this.OnSettingChanged();
+            }
+        }
+        private bool _LaunchApp = true;        
+        
+        /// <summary>
+        /// R\[ǂ݂݂̌
+        /// <summary>
+        /// <remarks>
+        /// </remarks>
+        public ExternalDeviceSettingControlECViewModel()
+        {
+            return;
+        }
+       
+        /// <summary>
+        /// ݒύXToC
+        /// <summary>
+        /// <remarks>
+        /// </remarks>
+        public void OnSettingChanged()
+        {
+            if (this.SettingChanged != null)
+            {
+                this.SettingChanged(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler SettingChanged;
+
+    }
+}

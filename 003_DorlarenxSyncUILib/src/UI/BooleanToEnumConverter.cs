@@ -1,0 +1,37 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+
+namespace Dorlaren.xSyncUILib.UI
+{
+    public class BooleanToEnumConverter : IValueConverter
+    {
+        object IValueConverter.Convert(object value, Type targetType,
+                                       object parameter, System.Globalization.CultureInfo culture)
+        {
+            var enumStr = parameter as string;
+            if (enumStr == null)
+                return DependencyProperty.UnsetValue;
+
+            var checkboxval = (bool)value;
+            if (!checkboxval)
+                return DependencyProperty.UnsetValue;
+
+            return Enum.Parse(targetType, enumStr);
+        }
+
+        object IValueConverter.ConvertBack(object value, Type targetType,
+                                           object parameter, System.Globalization.CultureInfo culture)
+        {
+            var enumStr = parameter as string;
+            if (enumStr == null)
+                return DependencyProperty.UnsetValue;
+
+            if ((Enum.IsDefined(value.GetType(), value) == false))
+                return DependencyProperty.UnsetValue;
+
+            var enumVal = Enum.Parse(value.GetType(), enumStr);
+            return ((int)enumVal == (int)value);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System.Windows.Controls.Primitives;
+using System.Windows;
+using System.Windows.Automation.Peers;
+using System.Windows.Automation;
+using System.Windows.Input;
+
+namespace Dorlaren.xSyncUILib.UI
+{
+    /// <summary>
+    /// RepeatButton limited to the left mouse button, with press-and-hold and the focus rectangle
+    /// turned off.
+    /// </summary>
+    public class CustomRepeatButton : RepeatButton
+    {
+        public CustomRepeatButton()
+        {
+            Stylus.SetIsPressAndHoldEnabled(this, false);
+            this.FocusVisualStyle = null;
+        }
+
+        /// <summary>
+        /// マウス左以外のクリックを無効にする
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
+        {
+            if (e.ChangedButton != MouseButton.Left)
+                e.Handled = true;
+
+            base.OnPreviewMouseDown(e);
+        }
+
+        protected override void OnMouseDown(MouseButtonEventArgs e)
+        {
+            if (!IsPressed)
+            {
+                IsPressed = true;
+            }
+
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            if (IsPressed)
+            {
+            }
+
+            base.OnMouseMove(e);
+        }
+
+        protected override void OnMouseUp(MouseButtonEventArgs e)
+        {
+            if (IsPressed)
+            {
+                // On release this raises one extra click, on top of any repeats the base class
+                // produced while the button was held.
+                OnClick();
+                IsPressed = false;
+            }
+
+            base.OnMouseUp(e);
+        }
+
+        protected override void OnMouseLeave(MouseEventArgs e)
+        {
+            // Leaving clears the press, so no click happens on release outside the button.
+            IsPressed = false;
+
+            base.OnMouseLeave(e);
+        }
+    }
+}
