@@ -88,7 +88,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                                {
                                    var title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                                    var message = Application.Current.Resources["str_UpdateDialog_DownloadFailed"] as string;
-                                   CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.Error);
+                                   CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
                                    ViewModel.DownloadingMassage = string.Empty;
                                    isUpdate = false;
                                    HideProc();
@@ -111,7 +111,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                                HideProc();
                                var title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                                var message = Application.Current.Resources["str_UpdateDialog_DownloadFailed"] as string;
-                               CustomCommonDialog.ShowDialog(Window.GetWindow(this.Owner), title, message, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.Error);
+                               CustomCommonDialog.ShowDialog(Window.GetWindow(this.Owner), title, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
 
                            }));
         }

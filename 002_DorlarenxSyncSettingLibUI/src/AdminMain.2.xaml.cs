@@ -1,11 +1,7 @@
 using System.Windows.Controls;
 using Dorlaren.xSyncUILib.UI;
-using Dorlaren.xSyncSettingLib.Model;
 using Dorlaren.xSyncSettingLib.Utility;
-using Dorlaren.xSyncUtitlity.PFLogManager;
 using System.Windows;
-using PVC.Config;
-using Dorlaren.xSyncUtitlity.PFStandardHelper;
 using QualaTo.xSyncClassroom.Common.Utility;
 
 namespace Dorlaren.xSyncSettingLib.UI

@@ -53,7 +53,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             {
                 string msgTitle = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as String;
                 string msgMain = Application.Current.Resources["str_SettingDialog_AdminSettingDialog_PasswordError_Msg"] as String;
-                CustomCommonDialog.ShowDialog(System.Windows.Window.GetWindow(this), msgTitle, msgMain, CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK, CustomCommonDialog.DIALOG_ICON.DIALOG_ICON_ERROR);
+                CustomCommonDialog.ShowDialog(System.Windows.Window.GetWindow(this), msgTitle, msgMain, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 {
                     string msgTitle = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as String;
                     string msgMain = Application.Current.Resources["str_SettingDialog_AdminSettingDialog_PasswordError_Msg"] as String;
-                    CustomCommonDialog.ShowDialog(System.Windows.Window.GetWindow(this), msgTitle, msgMain, CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK, CustomCommonDialog.DIALOG_ICON.DIALOG_ICON_ERROR);
+                    CustomCommonDialog.ShowDialog(System.Windows.Window.GetWindow(this), msgTitle, msgMain, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using dorlaren.CBS.xSyncStandard.Common;
 using System;
 using System.Windows;
 using System.Windows.Controls;

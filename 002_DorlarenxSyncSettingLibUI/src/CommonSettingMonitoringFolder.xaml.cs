@@ -313,7 +313,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 {
                     string title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     string msg = Application.Current.Resources["str_SettingDialog_DirectoryWatch_AddError"] as string;
-                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, CustomCommonDialog.DIALOG_BUTTON.DB_OKONLY, CustomCommonDialog.DIALOG_ICON.DI_ERROR);
+                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
                     return;
                 }
 

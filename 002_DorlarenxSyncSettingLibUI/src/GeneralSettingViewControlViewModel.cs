@@ -6,10 +6,7 @@
  * entries are built in the constructor from application resources, while LanguageList is left for
  * the caller to fill.
  */
-using Dorlaren.xSyncSettingLib.Business;
-using Dorlaren.xSyncSettingLib.Data;
 using Dorlaren.xSyncSettingLib.Enum;
-using Dorlaren.xSyncSettingLib.UI.Validation;
 using System;
 using System.Collections.Generic;
 using System.Windows;

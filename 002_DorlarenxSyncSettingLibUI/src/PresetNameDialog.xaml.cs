@@ -76,7 +76,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             {
                 string caption = System.Windows.Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                 string message = System.Windows.Application.Current.Resources["str_SettingDialog_PresetAdd_name_empty_error_msg"] as string;
-                CustomCommonDialog.ShowDialog(Window.GetWindow(this), caption, message, CustomCommonDialog.DIALOG_BUTTON.OK_ONLY, CustomCommonDialog.DIALOG_ICON.ERROR  );
+                CustomCommonDialog.ShowDialog(Window.GetWindow(this), caption, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error  );
 
                 return;
             }

@@ -1,4 +1,3 @@
-using PVC.Ink.Core;
 using Dorlaren.xSyncUILib;
 using Dorlaren.xSyncUILib.UI;
 using Dorlaren.xSyncUILib.Utility;
@@ -516,7 +515,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 CustomCommonDialog.DIALOG_RESULT result = CustomCommonDialog.ShowDialog(Window.GetWindow(this)
                     , name
                     , message
-                    , CustomCommonDialog.DIALOG_BUTTON.Iie
+                    , CustomCommonDialog.DIALOG_BUTTON.Ok
                     , CustomCommonDialog.DIALOG_ICON.Error);
 
                 //表示し直す
@@ -535,8 +534,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                 CustomCommonDialog.DIALOG_RESULT result = CustomCommonDialog.ShowDialog(Window.GetWindow(this)
                     , title
                     , message
-                    , CustomCommonDialog.DIALOG_BUTTON.Choice
-                    , CustomCommonDialog.DIALOG_ICON.Caution);
+                    , CustomCommonDialog.DIALOG_BUTTON.YesNo
+                    , CustomCommonDialog.DIALOG_ICON.Warning);
                 //はい
                 if(result == CustomCommonDialog.DIALOG_RESULT.Yes)
                 {
@@ -559,7 +558,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         CustomCommonDialog.ShowDialog(Window.GetWindow(this)
                        , title
                        , caution
-                       , CustomCommonDialog.DIALOG_BUTTON.Iie
+                       , CustomCommonDialog.DIALOG_BUTTON.Ok
                        , CustomCommonDialog.DIALOG_ICON.Error);
 
                         return;
@@ -584,8 +583,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             CustomCommonDialog.ShowDialog(Window.GetWindow(this)
                 , name
                 , message
-                , CustomCommonDialog.DIALOG_BUTTON.Iie
-                , CustomCommonDialog.DIALOG_ICON.Done);
+                , CustomCommonDialog.DIALOG_BUTTON.Ok
+                , CustomCommonDialog.DIALOG_ICON.Information);
         }
 
         /// <summary>

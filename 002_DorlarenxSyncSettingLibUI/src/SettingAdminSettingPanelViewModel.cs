@@ -3,22 +3,6 @@ using Dorlaren.xSyncUILib.UI;
 namespace Dorlaren.xSyncSettingLib.UI
 {
   /// <summary>
-  /// カテゴリ
-  /// </summary>
-  public enum AdminViewEnum
-  {
-    /// <summary>
-    /// ネットワーク設定
-    /// </summary>
-    Network,
-
-    /// <summary>
-    /// その他の設定
-    /// </summary>
-    Other
-  }
-
-  /// <summary>
   /// Holds the selected admin category, starting on Network, and a CanSave flag that callers set
   /// and read.
   /// </summary>

@@ -7,7 +7,6 @@ using Dorlaren.xSyncSettingLib.Utility;
 using Dorlaren.xSyncUILib.UI;
 using QualaTo.xSyncClassroom.Common.Utility;
 using System.IO;
-using Dorlaren.xSyncSettingLib.Model;
 using System.Text.RegularExpressions;
 
 #endregion Using
@@ -125,7 +124,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 Window main = WPFHelper.GetActivWindow();
                 string title = WPFHelper.FindStringResource("str_SettingDialog_TeachingMaterialsBox_FolderPath_Title");
                 string message = SettingUtility.GetErrorMessage(errorInfo);
-                CustomCommonDialog.ShowDialog(main, title, message, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.WARNING);
+                CustomCommonDialog.ShowDialog(main, title, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Warning);
                 return false;
             }
             return true;

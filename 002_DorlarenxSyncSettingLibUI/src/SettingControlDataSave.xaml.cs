@@ -58,7 +58,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             if (folderSelectDialog.ShowDialog(QualaTo.xSyncClassroom.Common.Utility.WPFHelper.GetHWND(System.Windows.Window.GetWindow(this))))
             {
                 ViewModel.SendDataPathKind = SettingUtility.SelectMatchSpecialFolder(folderSelectDialog.SelectedPath);
-                if(ViewModel.SendDataPathKind == PathKind.UserDirectory)
+                if(ViewModel.SendDataPathKind == PathKind.Absolute)
                 {
                     ViewModel.SendDataPathText = folderSelectDialog.SelectedPath;
                 }
@@ -92,7 +92,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             if (folderSelectDialog.ShowDialog(QualaTo.xSyncClassroom.Common.Utility.WPFHelper.GetHWND(System.Windows.Window.GetWindow(this))))
             {
                 ViewModel.ReceiveDataPathKind = SettingUtility.SelectMatchSpecialFolder(folderSelectDialog.SelectedPath);
-                if (ViewModel.ReceiveDataPathKind == PathKind.UserDirectory)
+                if (ViewModel.ReceiveDataPathKind == PathKind.Absolute)
                 {
                     ViewModel.ReceiveDataPathText = folderSelectDialog.SelectedPath;
                 }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Dorlaren.xSyncSettingLib.Model;
 using Dorlaren.xSyncSettingLib.Utility;
 using Dorlaren.xSyncUILib.UI;
 

@@ -20,7 +20,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         private bool _internalLoaded = false;
 
         /// <summary>前回保存時のエラー項目を保持する変数。</summary>
-        private SettingErrorEnum error = SettingErrorEnum.NoError;
+        private SettingErrorEnum error = SettingErrorEnum.E0000;
 
         /// <summary>ハードウェア検索後Update画面生成直後かどうか。</summary>
         private bool isForcedUpdateCheck = false;
@@ -739,7 +739,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             {
                 //最後に選択したプリセットを元にエラーチェックを行う
                 SettingErrorEnum status = SettingUtility.CheckError(CurrentPreset, null);
-                if (status != SettingErrorEnum.NoError)
+                if (status != SettingErrorEnum.E0000)
                 {
                     //エラーがある場合は選択されたプリセットを元に戻す
                     cmbPreset.SelectedItem = lastSlectedItem;
@@ -748,7 +748,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                     string errortitle = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     string errormsg = SettingUtility.GetErrorMessage(status);
 
-                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), errortitle, errormsg, CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK, CustomCommonDialog.DIALOG_ICON.ICON_ERROR);
+                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), errortitle, errormsg, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
 
                     //エラー時に保存済みの画面表示を切り換える場合、保存クリック時に更新を行っても表示が切り替わっていないなどのおかしな動作になる。
                     //そのため、エラー時は値を戻す動作だけにする。
@@ -946,8 +946,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             if (CustomCommonDialog.ShowDialog(Window.GetWindow(this),
                              Application.Current.Resources["str_SettingDialog_PresetRemoveDlg_Title"] as string,
                              Application.Current.Resources["str_SettingDialog_PresetRemoveDlg_Msg"] as string,
-                             CustomCommonDialog.DIALOG_BUTTON.DIALOG_YES_NO,
-                             CustomCommonDialog.DIALOG_ICON.ICON_QUESTION) == CustomCommonDialog.DIALOG_RESULT.DIALOG_YES)
+                             CustomCommonDialog.DIALOG_BUTTON.YesNo,
+                             CustomCommonDialog.DIALOG_ICON.Question) == CustomCommonDialog.DIALOG_RESULT.Yes)
             {
                 if (CurrentPreset.PresetType == PresetType.Custom)
                 {
@@ -1054,8 +1054,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                             msg = Application.Current.Resources["str_SettingDialog_Common_ConfirmMsg"] as string;
 
                             if (CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, 
-                                                              CustomCommonDialog.DIALOG_BUTTON.DIALOG_YES_NO,
-                                                              CustomCommonDialog.DIALOG_ICON.ICON_WARN) != CustomCommonDialog.DIALOG_RESULT.DIALOG_YES)
+                                                              CustomCommonDialog.DIALOG_BUTTON.YesNo,
+                                                              CustomCommonDialog.DIALOG_ICON.Warning) != CustomCommonDialog.DIALOG_RESULT.Yes)
                             {
                                 //「はい」以外が選択された場合は、Okボタンの動作を中止
                                 return;
@@ -1084,8 +1084,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                         msg = Application.Current.Resources["str_SettingDialog_Common_ChangedMsg"] as string;
 
                         CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, 
-                                                        CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK,
-                                                        CustomCommonDialog.DIALOG_ICON.ICON_NONE);
+                                                        CustomCommonDialog.DIALOG_BUTTON.Ok,
+                                                        CustomCommonDialog.DIALOG_ICON.Information);
                     }
                     else if (error != SettingErrorEnum.E0007)
                     {
@@ -1094,8 +1094,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                         string msg = Application.Current.Resources["str_SettingDialog_Common_ChangErrorMsg"] as string;
 
                         CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, 
-                                                        CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK,
-                                                        CustomCommonDialog.DIALOG_ICON.ICON_WARN);
+                                                        CustomCommonDialog.DIALOG_BUTTON.Ok,
+                                                        CustomCommonDialog.DIALOG_ICON.Warning);
                     }
                 }
                 catch (Exception)
@@ -1134,7 +1134,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             error = SettingUtility.CheckError(CurrentPreset, Window.GetWindow(this));
 
-            if (error == SettingErrorEnum.NoError)
+            if (error == SettingErrorEnum.E0000)
             {
                 return true;
             }
@@ -1148,7 +1148,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             //エラーがある場合は、エラーダイアログを表示
             string errortitle = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
             string errormsg = SettingUtility.GetErrorMessage(error);
-            CustomCommonDialog.ShowDialog(Window.GetWindow(this), errortitle, errormsg, CustomCommonDialog.DIALOG_BUTTON.DIALOG_OK, CustomCommonDialog.DIALOG_ICON.ICON_ERROR);
+            CustomCommonDialog.ShowDialog(Window.GetWindow(this), errortitle, errormsg, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
 
             return false;
         }
@@ -1458,7 +1458,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 
             bool is_ubiquitous = false;
 
-            if (dorlaren.CBS.xSyncStandard.Util.License.LicenseCtrl.GetLicneseKey(ref key, SettingUIStatus.LicenseProduct))
+            if (dorlaren.CBS.xSyncStandard.Util.License.LicenseCtrl.GetLicneseKey(out key, SettingUIStatus.LicenseProduct))
             {
                 //製品キー
                 proudctkey = key.Key;

@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Dorlaren.xSyncSettingLib.Utility;
 using Dorlaren.xSyncUILib.UI;
-using Dorlaren.xSyncUtitlity.PFLogManager;
-using Dorlaren.xSyncUtitlity.PFStandardHelper;
 using QualaTo.xSyncClassroom.Common.Utility;
-using PVC.Config;
 #endregion Using
 namespace Dorlaren.xSyncSettingLib.UI
 {

@@ -10,7 +10,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Dorlaren.xSyncUILib.UI;
-using Utility.PackageManager;
 
 namespace Dorlaren.xSyncSettingLib.UI
 {

@@ -112,14 +112,14 @@ namespace Dorlaren.xSyncSettingLib.UI
                 {
                     string title = System.Windows.Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     string message = System.Windows.Application.Current.Resources["str_SettingDialog_IPAddress_Invalid_Error"] as string;
-                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.WARNING);
+                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Warning);
                 }
             }
             else
             {
                 string title = System.Windows.Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                 string message = System.Windows.Application.Current.Resources["str_SettingDialog_DirectoryWatch_IPAddressEmptyError"] as string;
-                CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.WARNING);
+                CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Warning);
             }
         }
 

@@ -80,7 +80,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 			{
 				string title = System.Windows.Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
 				string msg = System.Windows.Application.Current.Resources["str_SettingDialog_DirectoryWatch_NameEmptyError"] as string;
-				CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.EXCLAMATION);
+				CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Warning);
 			}
 			else
 			{

@@ -169,7 +169,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 {
                     var str_Title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     var str_Text = Application.Current.Resources["str_SettingDialog_DirectoryWatch_AddError"] as string;
-                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), str_Title, str_Text, CustomCommonDialog.DIALOG_BUTTON.OK, CustomCommonDialog.DIALOG_ICON.ERROR);
+                    CustomCommonDialog.ShowDialog(Window.GetWindow(this), str_Title, str_Text, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
                     return;
                 }
 

@@ -27,7 +27,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public SettingControlDirectoryWatchItem()
         {
             InitializeComponent();
-            DragOrientation = DRAG_ORIENTATION.VERTICAL;
+            DragOrientation = DRAG_ORIENTATION.Vertical;
         }
 
         public void SetViewModel(SettingControlDirectoryWatchItemViewModel viewModel)

@@ -545,7 +545,7 @@ namespace Dorlaren.xSyncSettingLib.Utility
                     var msg = Application.Current.Resources["str_SettingDialog_DataSave_IncludeInvalidChar_Msg"] as string;
                     if (DialogOwner != null)
                     {
-                        CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OK);
+                        CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.Ok);
                     }
                     return SettingErrorEnum.E0008;
                 }
@@ -555,7 +555,7 @@ namespace Dorlaren.xSyncSettingLib.Utility
                     var msg = Application.Current.Resources["str_SettingDialog_DataSave_AccessError_Msg"] as string;
                     if (DialogOwner != null)
                     {
-                        if (CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OKCancel) != CustomCommonDialog.DIALOG_RESULT.OK)
+                        if (CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OkCancel) != CustomCommonDialog.DIALOG_RESULT.OK)
                         {
                             return SettingErrorEnum.E0007;
                         }
@@ -570,7 +570,7 @@ namespace Dorlaren.xSyncSettingLib.Utility
                     var msg = Application.Current.Resources["str_SettingDialog_DataSave_IncludeInvalidChar_Msg"] as string;
                     if (DialogOwner != null)
                     {
-                        CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OK);
+                        CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.Ok);
                     }
                     return SettingErrorEnum.E0008;
                 }
@@ -580,7 +580,7 @@ namespace Dorlaren.xSyncSettingLib.Utility
                     var msg = Application.Current.Resources["str_SettingDialog_DataSave_AccessError_Msg"] as string;
                     if (DialogOwner != null)
                     {
-                        if (CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OKCancel) != CustomCommonDialog.DIALOG_RESULT.OK)
+                        if (CustomCommonDialog.ShowDialog(DialogOwner, title, msg, CustomCommonDialog.DIALOG_BUTTON.OkCancel) != CustomCommonDialog.DIALOG_RESULT.OK)
                         {
                             return SettingErrorEnum.E0007;
                         }
