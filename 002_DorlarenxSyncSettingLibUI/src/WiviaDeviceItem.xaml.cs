@@ -37,7 +37,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public WiviaDeviceItem()
         {
             InitializeComponent();
-            this.DragOrientation = DRAG_ORIENTATION.ALL;
+            this.DragOrientation = DRAG_ORIENTATION.All;
         }
 
         /// <summary>

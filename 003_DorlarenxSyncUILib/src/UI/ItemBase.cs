@@ -70,6 +70,9 @@ namespace Dorlaren.xSyncUILib.UI
 
             /// <summary>縦方向</summary>
             Vertical,
+
+            /// <summary>全方向</summary>
+            All,
         }
 
         /// <summary>
@@ -266,6 +269,11 @@ namespace Dorlaren.xSyncUILib.UI
                             // A ratio above 0.5 means the move runs along the chosen axis closely
                             // enough, within about 63 degrees of it.
                             isDrag = ((Math.Abs(vector.Y) / Math.Abs(vector.X)) > 0.5);
+
+                            break;
+
+                        case DRAG_ORIENTATION.All:
+                            isDrag = true;
 
                             break;
 
