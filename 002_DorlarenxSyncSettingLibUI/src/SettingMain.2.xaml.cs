@@ -1085,7 +1085,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 
                         CustomCommonDialog.ShowDialog(Window.GetWindow(this), title, msg, 
                                                         CustomCommonDialog.DIALOG_BUTTON.Ok,
-                                                        CustomCommonDialog.DIALOG_ICON.Information);
+                                                        CustomCommonDialog.DIALOG_ICON.None);
                     }
                     else if (error != SettingErrorEnum.E0007)
                     {

@@ -45,7 +45,9 @@ namespace Dorlaren.xSyncUILib.UI
             /// <summary> ワーニング(! が△で囲まれたマーク) </summary>
             Warning,
             /// <summary> エラー(× が〇で囲まれたマーク) </summary>
-            Error
+            Error,
+            /// <summary> アイコンなし </summary>
+            None
         }
 
         /// <summary>
@@ -251,6 +253,10 @@ namespace Dorlaren.xSyncUILib.UI
                 case DIALOG_ICON.Error:
 
                     iconImage = Application.Current.Resources["common_dialog_icn_error"] as BitmapImage;
+                    break;
+
+                // アイコンなし
+                case DIALOG_ICON.None:
                     break;
 
                 // インフォメーション(i が〇で囲まれたマーク)
