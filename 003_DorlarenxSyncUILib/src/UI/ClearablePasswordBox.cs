@@ -7,7 +7,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Dorlaren.xSyncUILib.UI.Text;
 
 namespace Dorlaren.xSyncUILib.UI
 {

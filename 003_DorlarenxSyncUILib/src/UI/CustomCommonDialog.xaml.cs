@@ -1,7 +1,6 @@
 namespace Dorlaren.xSyncUILib.UI
 {
     using QualaTo.xSyncClassroom.Common.Utility;
-    using QualaTo.xSyncClassroom.Entities;
     using System;
     using Dorlaren.xSyncUILib.Utility;
     using System.Windows;
@@ -11,7 +10,6 @@ namespace Dorlaren.xSyncUILib.UI
     using System.Windows.Media.Imaging;
     using System.Windows.Threading;
     using System.Windows.Interop;
-    using Dorlaren.xSyncUILib.Device;
 
     /// <summary>
     /// CustomCommonDialog.xaml の相互作用ロジック

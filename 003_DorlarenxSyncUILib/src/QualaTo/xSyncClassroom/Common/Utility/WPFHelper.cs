@@ -10,7 +10,7 @@ using System.Windows.Threading;
 
 namespace QualaTo.xSyncClassroom.Common.Utility
 {
-    public class WPFHelper
+    public static class WPFHelper
     {
         /// <summary>
         /// Windowキャッシュ
@@ -18,7 +18,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         private static Dictionary<Window, IntPtr> Handles { get; set; }
 
         /// <summary> Windowハンドルの取得 </summary>
-        public static IntPtr GetHWND(Window window)
+        public static IntPtr GetHWND(this Window window)
         {
             if (window == null)
             {
@@ -341,13 +341,30 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             return Application.Current?.Resources[key] as T;
         }
 
-        public static Rect RectToScreen(UIElement uiElement)
+        public static Rect RectToScreen(this UIElement uiElement)
         {
             var rect = new Rect(new Point(0, 0), uiElement.RenderSize);
             // Both corners are converted separately, so under a rotation the result is the box
             // spanned by two corners, not the full transformed bounds; PointToScreen throws when
             // the element is not connected to a presentation source.
             return new Rect(uiElement.PointToScreen(rect.TopLeft), uiElement.PointToScreen(rect.BottomRight));
+        }
+
+        /// <summary>
+        /// Tells an Unloaded that really takes the control away from one that only passes, e.g.
+        /// when the control is moved to another parent and is already connected again when the
+        /// event arrives. True when the sender is no longer connected to any presentation source.
+        /// </summary>
+        public static bool CheckControlUnloaded(object sender)
+        {
+            var visual = sender as Visual;
+            if (visual == null)
+            {
+                // Only visuals take part in loading; anything else has nothing left on screen.
+                return true;
+            }
+
+            return PresentationSource.FromVisual(visual) == null;
         }
 
         public static Rect GetRect(UIElement uiElement)
