@@ -1,7 +1,6 @@
 namespace Dorlaren.xSyncUILib.UI
 {
     using QualaTo.xSyncClassroom.Common.Utility;
-    using QualaTo.xSyncClassroom.Entities;
     using System;
     using Dorlaren.xSyncUILib.Utility;
     using System.Windows;
@@ -11,7 +10,6 @@ namespace Dorlaren.xSyncUILib.UI
     using System.Windows.Media.Imaging;
     using System.Windows.Threading;
     using System.Windows.Interop;
-    using Dorlaren.xSyncUILib.Device;
 
     /// <summary>
     /// CustomCommonDialog.xaml の相互作用ロジック
@@ -45,7 +43,9 @@ namespace Dorlaren.xSyncUILib.UI
             /// <summary> ワーニング(! が△で囲まれたマーク) </summary>
             Warning,
             /// <summary> エラー(× が〇で囲まれたマーク) </summary>
-            Error
+            Error,
+            /// <summary> アイコンなし </summary>
+            None
         }
 
         /// <summary>
@@ -251,6 +251,10 @@ namespace Dorlaren.xSyncUILib.UI
                 case DIALOG_ICON.Error:
 
                     iconImage = Application.Current.Resources["common_dialog_icn_error"] as BitmapImage;
+                    break;
+
+                // アイコンなし
+                case DIALOG_ICON.None:
                     break;
 
                 // インフォメーション(i が〇で囲まれたマーク)
