@@ -1,3 +1,4 @@
+using System;
 using QualaTo.xSyncClassroom.Common.Utility;
 
 
@@ -9,6 +10,12 @@ namespace Dorlaren.xSyncManager
 
         public static bool UseEnglish { get; set; }
         public static bool UseJapanese { get; set; }
+
+        /// <summary>
+        /// 組み込みの英語/日本語デフォルトテーブルを返す関数（アプリ側で設定する）
+        /// </summary>
+        public static Func<LanguageModel> FuncGetDefualtEN { get; set; }
+        public static Func<LanguageModel> FuncGetDefualtJP { get; set; }
 
         public static string DEFAULT_FILENAME
         {
@@ -95,12 +102,12 @@ namespace Dorlaren.xSyncManager
             // match the built-in defaults.
             if (string.Compare(fileName, LanguageHelper.DEFAULT_JP_FILENAME, true) == 0)
             {
-                return Dorlaren.xSyncManager.Settings.LanguageJP.GetDefualt();
+                return FuncGetDefualtJP();
             }
 
             if (string.Compare(fileName, LanguageHelper.DEFAULT_EN_FILENAME, true) == 0)
             {
-                return Dorlaren.xSyncManager.Settings.LanguageEN.GetDefualt();
+                return FuncGetDefualtEN();
             }
             // Unknown file names return null, so callers must handle a missing default.
             return null;

@@ -7,5 +7,11 @@ namespace Dorlaren.xSyncManager.Settings
 
         }
 
+        // Placeholder until the built-in table is written: an empty model.
+        public static QualaTo.xSyncClassroom.Common.Utility.LanguageModel GetDefualt()
+        {
+            return new QualaTo.xSyncClassroom.Common.Utility.LanguageModel();
+        }
+
     }
 }

@@ -4,6 +4,7 @@ using QualaTo.xSyncClassroom.Host.Enquete.Data;
 using QualaTo.xSyncClassroom.Host.Enquete.EnqueteEditManager;
 using System.Windows;
 using QualaTo.xSyncClassroom.Common.Utility;
+using Dorlaren.xSyncManager;
 using Dorlaren.xSyncManager.Settings;
 
 using CommonDefine = QualaTo.xSyncClassroom.Common.Utility.CommonDefine;
@@ -55,7 +56,7 @@ namespace QualaTo.xSyncClassroom.Host.EnqueteEdit
             LanguageModel aLanguageModel = aLanguage.GetDefualt();
 
             aLanguageModel.InitializeDictionary();
-            LanguageHelper.ChangeLanguage(aLanguageModel.TempFileName);
+            LanguageHelper.ChangeLanguage(Language.DEFAULT_FILENAME);
 
             foreach (LanguageModelSet aModelSet in aLanguageModel.Resources)
             {
