@@ -34,6 +34,12 @@ namespace Dorlaren.xSyncUILib.UI
             }
         }
 
+        // Takes its default template from Themes/Generic.xaml.
+        static ClearablePasswordBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(ClearablePasswordBox), new FrameworkPropertyMetadata(typeof(ClearablePasswordBox)));
+        }
+
         public ClearablePasswordBox()
         {
            this.FocusVisualStyle = null;

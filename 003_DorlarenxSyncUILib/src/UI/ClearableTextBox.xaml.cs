@@ -46,6 +46,12 @@ namespace Dorlaren.xSyncUILib.UI
             Cleared?.Invoke(this, EventArgs.Empty);
         }
 
+        // Takes its default template from Themes/Generic.xaml.
+        static ClearableTextBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(ClearableTextBox), new FrameworkPropertyMetadata(typeof(ClearableTextBox)));
+        }
+
         public ClearableTextBox()
         {
             // Null hides the dotted keyboard-focus outline.

@@ -70,6 +70,12 @@ namespace Dorlaren.xSyncUILib.UI
         }
         #endregion
 
+        // Takes its default template from Themes/Generic.xaml.
+        static CustomSlideToggleButton()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(CustomSlideToggleButton), new FrameworkPropertyMetadata(typeof(CustomSlideToggleButton)));
+        }
+
         public CustomSlideToggleButton()
         {
             this.Loaded += CustomSlideToggleButton_Loaded;

@@ -24,6 +24,12 @@ namespace Dorlaren.xSyncUILib.UI
                 Cleared(this, EventArgs.Empty);
         }
 
+        // Takes its default template from Themes/Generic.xaml.
+        static SearchTextBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(SearchTextBox), new FrameworkPropertyMetadata(typeof(SearchTextBox)));
+        }
+
         public SearchTextBox()
         {
             // Removes the dashed keyboard focus rectangle.
