@@ -7,8 +7,8 @@ namespace Dorlaren.xSyncUILib.UI
     public partial class CommonInputDialogItemText : UserControl
     {
         /// <summary>
-        /// Only hosts the txtInputField box; nothing here sets a DataContext or binds the entered
-        /// text.
+        /// Only hosts the txtInputField box; its XAML binds the box to the item data's Text,
+        /// PlaceHolder and MaxLength, and CommonInputDialogItemTextData sets the DataContext.
         /// </summary>
         public CommonInputDialogItemText()
         {
