@@ -67,7 +67,7 @@ namespace Dorlaren.xSyncUILib.UI
                             {
                                 Children.Remove(textBox);
                             }
-                            if (Children.Contains(textBox) == false)
+                            if (Children.Contains(textBlock) == false)
                             {
                                 Children.Add(textBlock);
                             }
@@ -332,8 +332,11 @@ namespace Dorlaren.xSyncUILib.UI
             this.TextBlock.Text = text;
             this.TextBox.Text = text;
 
-            // Adds the TextBlock with no Contains check; if it is already a child, Add throws.
-            this.Children.Add(this.TextBlock);
+            // Adds the TextBlock only when it is not already a child.
+            if (this.Children.Contains(this.TextBlock) == false)
+            {
+                this.Children.Add(this.TextBlock);
+            }
         }
     }
 }
