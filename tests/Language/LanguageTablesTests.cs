@@ -10,6 +10,8 @@ using Xunit;
 
 namespace xSyncClassroom.Tests.LanguageTables
 {
+    // Language's settings are static: run with the other Language tests, not beside them.
+    [Collection("Language static settings")]
     public class LanguageTablesTests
     {
         // Keys the code builds at run time: 002 SettingUtility.GetErrorMessage reads
@@ -121,11 +123,16 @@ namespace xSyncClassroom.Tests.LanguageTables
         {
             bool useEnglish = Language.UseEnglish;
             bool useJapanese = Language.UseJapanese;
+            Func<LanguageModel> getEN = Language.FuncGetDefualtEN;
+            Func<LanguageModel> getJP = Language.FuncGetDefualtJP;
             string dir = Path.Combine(Path.GetTempPath(), "xSyncLanguageTest_" + Guid.NewGuid().ToString("N"));
             try
             {
                 Language.UseEnglish = true;
                 Language.UseJapanese = true;
+                // As App.InitializeDefine sets them.
+                Language.FuncGetDefualtEN = LanguageEN.GetDefualt;
+                Language.FuncGetDefualtJP = LanguageJP.GetDefualt;
 
                 Assert.True(new Language().InitializeDirectory(dir, false, false));
 
@@ -144,6 +151,8 @@ namespace xSyncClassroom.Tests.LanguageTables
             {
                 Language.UseEnglish = useEnglish;
                 Language.UseJapanese = useJapanese;
+                Language.FuncGetDefualtEN = getEN;
+                Language.FuncGetDefualtJP = getJP;
                 if (Directory.Exists(dir))
                 {
                     Directory.Delete(dir, true);

@@ -208,6 +208,22 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00006", "This license key is not for this product."));
             model.Resources.Add(set);
 
+            // アンケート編集 (EnqueteEditDialog, Manager)
+            set = new LanguageModelSet("EnqueteEdit");
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Title", "Edit Questionnaire"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Title", "Title"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Question", "Question"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Choices", "Choices"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_AddChoice", "Add Choice"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_RemoveChoice", "Remove"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Image", "Screen image"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_ScreenImage", "Capture Screen Area"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Clip_Guide", "Drag to select the area of the screen to use."));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_Title", "Error"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_TitleEmpty", "Enter a title."));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_SaveFailed", "The questionnaire could not be saved."));
+            model.Resources.Add(set);
+
             return model;
         }
 

@@ -209,6 +209,22 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00006", "この製品のライセンスキーではありません。"));
             model.Resources.Add(set);
 
+            // アンケート編集 (EnqueteEditDialog, Manager)
+            set = new LanguageModelSet("EnqueteEdit");
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Title", "アンケートの編集"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Title", "タイトル"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Question", "質問"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Choices", "選択肢"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_AddChoice", "選択肢を追加"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_RemoveChoice", "削除"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Label_Image", "画面イメージ"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Edit_Button_ScreenImage", "画面の範囲を取り込む"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_Clip_Guide", "使用する画面の範囲をドラッグして選択してください。"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_Title", "エラー"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_TitleEmpty", "タイトルを入力してください。"));
+            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_SaveFailed", "アンケートを保存できませんでした。"));
+            model.Resources.Add(set);
+
             return model;
         }
 
