@@ -66,6 +66,9 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Common_ChangErrorMsg", "The settings could not be changed."));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Default", "Default"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Custom", "Custom"));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_New", "New preset"));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Import", "Import preset..."));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Export", "Export preset..."));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ImportDlg_Title", "Import Preset"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ImportDlg_FilterPreset", "Preset file"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ExportDlg_Title", "Export Preset"));

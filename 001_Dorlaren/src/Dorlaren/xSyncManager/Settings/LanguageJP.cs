@@ -67,6 +67,9 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Common_ChangErrorMsg", "設定を変更できませんでした。"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Default", "標準"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Custom", "カスタム"));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_New", "新しいプリセット"));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Import", "プリセットをインポート..."));
+            set.Resource.Add(new LanguageModelItem("str_SettingDialog_Preset_Export", "プリセットをエクスポート..."));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ImportDlg_Title", "プリセットのインポート"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ImportDlg_FilterPreset", "プリセットファイル"));
             set.Resource.Add(new LanguageModelItem("str_SettingDialog_ExportDlg_Title", "プリセットのエクスポート"));
