@@ -12,6 +12,7 @@ namespace xSyncClassroom.Tests.Languages
     /// 001 Language: default file name, built-in tables by file name, directory set-up and
     /// version update. Language's settings are static, so every case restores them.
     /// </summary>
+    [Collection("Language static settings")]
     public class LanguageTests : IDisposable
     {
         private readonly string dir;
