@@ -597,9 +597,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
             }
             if (name == null)
             {
-                // The ".csv" is inside the format string; it passes through because none of its
-                // characters are date format specifiers.
-                name = dateTime.ToString("yyyyMMdd" + RAWLogger.DEFAULT_EXTENTION_NAME);
+                name = dateTime.ToString("yyyyMMdd") + RAWLogger.DEFAULT_EXTENTION_NAME;
             }
             return name;
         }
