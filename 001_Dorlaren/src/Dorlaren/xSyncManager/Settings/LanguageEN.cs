@@ -224,7 +224,6 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_Enquete_Clip_Guide", "Drag to select the area of the screen to use."));
             set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_Title", "Error"));
             set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_TitleEmpty", "Enter a title."));
-            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_SaveFailed", "The questionnaire could not be saved."));
             model.Resources.Add(set);
 
             return model;

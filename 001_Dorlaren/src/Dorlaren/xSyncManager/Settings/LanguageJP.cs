@@ -225,7 +225,6 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_Enquete_Clip_Guide", "使用する画面の範囲をドラッグして選択してください。"));
             set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_Title", "エラー"));
             set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_TitleEmpty", "タイトルを入力してください。"));
-            set.Resource.Add(new LanguageModelItem("str_Enquete_ErrorMsg_SaveFailed", "アンケートを保存できませんでした。"));
             model.Resources.Add(set);
 
             return model;

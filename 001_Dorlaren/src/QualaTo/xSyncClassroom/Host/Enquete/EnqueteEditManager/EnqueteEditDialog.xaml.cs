@@ -114,16 +114,7 @@ namespace QualaTo.xSyncClassroom.Host.Enquete.EnqueteEditManager
                 ScreenImage = this.screenImage,
             };
 
-            try
-            {
-                data.Regist(CommonDefine.EnqueteFolderPath);
-            }
-            catch (Exception)
-            {
-                string message = Application.Current.Resources["str_Enquete_ErrorMsg_SaveFailed"] as string;
-                CustomCommonDialog.ShowDialog(this, caption, message, CustomCommonDialog.DIALOG_BUTTON.Ok, CustomCommonDialog.DIALOG_ICON.Error);
-                return;
-            }
+            data.Regist(CommonDefine.EnqueteFolderPath);
 
             this.Result = data;
             // モーダル表示中はDialogResultの設定で閉じる
