@@ -271,7 +271,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 this.pnlScroll.CaptureTouch(e.TouchDevice);
                 this.scrollTouchId = e.TouchDevice.Id;
                 this.lastTouchPoint = e.TouchDevice.GetTouchPoint(this.pnlScroll).Position;
-                this.isScrollDrag = true;
+                this.isScrollTouchDrag = true;
                 e.Handled = true;
             }
         }
@@ -301,6 +301,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 if (this.scrollTouchId == e.TouchDevice.Id)
                 {
                     this.pnlScroll.ReleaseTouchCapture(e.TouchDevice);
+                    this.isScrollTouchDrag = false;
                     e.Handled = true;
                 }
             }
