@@ -87,6 +87,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         internal AdminUpdateViewModel Clone()
         {
             AdminUpdateViewModel model = new AdminUpdateViewModel();
+            model.UseClientSoftwareVersionUp = this.UseClientSoftwareVersionUp;
             return model;
         }
 

@@ -146,9 +146,10 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             return new SettingControlPatrolViewModel()
             {
+                PatrolMode = this.PatrolMode,
                 PatrolTimeEnum = this.PatrolTimeEnum,
                 PatrolTimeSec = this.PatrolTimeSec,
-                PatrolMode = this.PatrolMode
+                previousPatrolTimeEnum = this.previousPatrolTimeEnum
             };
         }
 
