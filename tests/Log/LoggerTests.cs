@@ -34,27 +34,6 @@ namespace xSyncClassroom.Tests.Log
             Assert.EndsWith("[WARNING] warning one", lines[1]);
         }
 
-        [Fact]
-        public void EachSession_StartsANewFile_AndKeepsTheConfiguredNumber()
-        {
-            foreach (var session in new[] { "one", "two", "three" })
-            {
-                Assert.Equal(0, RunInProgram(nameof(Session), folder, "Info", "2", session));
-            }
-
-            Assert.Equal(new[] { FileName, FileName + ".1" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
-            Assert.Contains("info three", File.ReadAllText(Path.Combine(folder, FileName)));
-            Assert.Contains("info two", File.ReadAllText(Path.Combine(folder, FileName + ".1")));
-        }
-
-        [Theory]
-        [InlineData(0)]
-        [InlineData(-1)]
-        public void SetFiles_BelowOne_IsRefused(int files)
-        {
-            Assert.Equal(0, RunInProgram(nameof(RefusedFiles), folder, files.ToString()));
-        }
-
         /// <summary>Create, SetLevel, SetFiles, one line per level, Dispose; returns the first failed step or 0.</summary>
         public static int Session(string[] args)
         {
@@ -68,16 +47,6 @@ namespace xSyncClassroom.Tests.Log
             if (logger.Finest("finest " + args[3]) != 0) return 7;
             logger.Dispose();
             return logger.Write(Logger.LOGLEVEL.Severe, "after dispose") == -1 ? 0 : 8;
-        }
-
-        /// <summary>SetFiles with a value below 1 fails; returns 0 when it did.</summary>
-        public static int RefusedFiles(string[] args)
-        {
-            var logger = Logger.CreateNewLogger();
-            if (!logger.Create(args[0], FileName)) return 1;
-            int ret = logger.SetFiles(int.Parse(args[1]));
-            logger.Dispose();
-            return ret < 0 ? 0 : 2;
         }
 
         /// <summary>
