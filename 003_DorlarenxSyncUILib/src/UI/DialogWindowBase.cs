@@ -85,6 +85,9 @@ namespace Dorlaren.xSyncUILib.UI
 
         public DialogWindowBase()
         {
+            // Borderless: Base_Loaded sizes the window to its content, so a frame would cut off the bottom row.
+            this.WindowStyle = WindowStyle.None;
+            this.ResizeMode = ResizeMode.NoResize;
         }
 
         #endregion
