@@ -462,6 +462,9 @@ namespace Dorlaren.xSyncSettingLib.UI
 
             //位置リセット
             ScrollTop();
+
+            // 表示Categoryを変更する
+            this.SettingAdminSettingPanelViewModel.CategoryType = viewEnum;
         }
 
         /// <summary>

@@ -81,7 +81,10 @@ namespace Dorlaren.xSyncSettingLib.UI
             } else {
                 this.pnlSimpleModeClass.Height = 0;
             }
-            
+
+            // 選択中のパスワード種別のパネルだけを開く
+            this.RandomPanel.Height = (viewModel.PasswordType == SettingPasswordEnum.Random) ? PASSWORD_RANDOM_HEIGHT : 0;
+            this.FixPanel.Height = (viewModel.PasswordType == SettingPasswordEnum.Fix) ? PASSWORD_FIX_HEIGHT : 0;
         }
 
         #endregion コンストラクタ
@@ -126,7 +129,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void sswSimpleMode_IsCheckedChanged(object sender, bool e) {
-            if (!this.sswSimpleMode.IsChecked) {
+            if (e) {
                 RadioButtonCheckedAnimation(SIMPLEMODE_CLASS_HEIGHT, this.pnlSimpleModeClass);
             } else {
                 RadioButtonUnCheckedAnimation(SIMPLEMODE_CLASS_HEIGHT, this.pnlSimpleModeClass);

@@ -491,6 +491,9 @@ namespace Dorlaren.xSyncSettingLib.UI {
                 this.pnlSettingContent.Height = this.settingControlBase.Height;
             }
             this.ScrollTop();
+
+            // 表示Categoryを変更する
+            this.SettingGeneralPanelViewModel.CategoryType = viewEnum;
         }
 
         private void ControlBasic_SizeChanged(object sender, SizeChangedEventArgs e)

@@ -283,7 +283,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 if (this.scrollTouchId == e.TouchDevice.Id)
                 {
                     Point nowPos = e.TouchDevice.GetTouchPoint(this.pnlScroll).Position;
-                    double moveY = nowPos.Y - this.lastTouchPoint.Y;
+                    double moveY = this.lastTouchPoint.Y - nowPos.Y;
 
                     this.ScrollY(moveY);
 
