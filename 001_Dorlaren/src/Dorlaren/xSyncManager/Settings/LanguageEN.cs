@@ -8,7 +8,7 @@ namespace Dorlaren.xSyncManager.Settings
         /// 既定の言語ファイルのバージョン
         /// 文言を変えた時は上げること (Language.Update が保存済みのファイルを既定で置き換える)
         /// </summary>
-        public const string FILE_VERSION = "1.0.0.0";
+        public const string FILE_VERSION = "1.0.0.1";
 
         /// <summary>
         /// 言語名 ({言語_大文字}-{国名_小文字})
@@ -195,9 +195,12 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_Download", "Downloading..."));
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_Install", "Installing..."));
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_DownloadFailed", "The download failed."));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_Button_Confirm", "Check for updates"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_Button_Install", "Install"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_ShowDetail", "Release notes"));
             model.Resources.Add(set);
 
-            // ライセンス (AdminLicenseDialog, AdminMain, SettingMain)
+            // ライセンス (AdminLicenseDialog, AdminLicenseControl, AdminMain, SettingMain, SettingLicensePanel)
             set = new LanguageModelSet("License");
             set.Resource.Add(new LanguageModelItem("str_License_Edition_Standard", "Standard"));
             set.Resource.Add(new LanguageModelItem("str_License_Edition_Pro", "Pro"));
@@ -209,6 +212,10 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_License_OK2", "The license key is valid. Press OK to change the license."));
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00001", "The license key is not valid."));
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00006", "This license key is not for this product."));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_License_InputProduct", "Enter a license key"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_Activate", "Activate"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_Logout", "Log out"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_AddEdit", "Add or change a license"));
             model.Resources.Add(set);
 
             // アンケート編集 (EnqueteEditDialog, Manager)

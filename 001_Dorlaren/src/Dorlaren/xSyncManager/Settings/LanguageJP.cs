@@ -8,7 +8,7 @@ namespace Dorlaren.xSyncManager.Settings
         /// 既定の言語ファイルのバージョン
         /// 文言を変えた時は上げること (Language.Update が保存済みのファイルを既定で置き換える)
         /// </summary>
-        public const string FILE_VERSION = "1.0.0.0";
+        public const string FILE_VERSION = "1.0.0.1";
 
         /// <summary>
         /// 言語名 ({言語_大文字}-{国名_小文字})
@@ -196,9 +196,12 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_Download", "ダウンロードしています..."));
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_Install", "インストールしています..."));
             set.Resource.Add(new LanguageModelItem("str_UpdateDialog_DownloadFailed", "ダウンロードに失敗しました。"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_Button_Confirm", "アップデートを確認"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_Button_Install", "インストール"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_Update_ShowDetail", "リリースノート"));
             model.Resources.Add(set);
 
-            // ライセンス (AdminLicenseDialog, AdminMain, SettingMain)
+            // ライセンス (AdminLicenseDialog, AdminLicenseControl, AdminMain, SettingMain, SettingLicensePanel)
             set = new LanguageModelSet("License");
             set.Resource.Add(new LanguageModelItem("str_License_Edition_Standard", "スタンダード"));
             set.Resource.Add(new LanguageModelItem("str_License_Edition_Pro", "プロ"));
@@ -210,6 +213,10 @@ namespace Dorlaren.xSyncManager.Settings
             set.Resource.Add(new LanguageModelItem("str_License_OK2", "ライセンスキーは有効です。OKを押すとライセンスを変更します。"));
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00001", "ライセンスキーが正しくありません。"));
             set.Resource.Add(new LanguageModelItem("str_License_Error_E00006", "この製品のライセンスキーではありません。"));
+            set.Resource.Add(new LanguageModelItem("str_AdminDialog_License_InputProduct", "ライセンスキーを入力"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_Activate", "アクティベート"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_Logout", "ログアウト"));
+            set.Resource.Add(new LanguageModelItem("str_Setting_License_AddEdit", "ライセンスの追加・変更"));
             model.Resources.Add(set);
 
             // アンケート編集 (EnqueteEditDialog, Manager)
