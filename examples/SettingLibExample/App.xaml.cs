@@ -9,7 +9,8 @@
  *       setting (default)  SettingMain
  *       admin              AdminMain
  *       panel              SettingPanel with its five pages handed in
- *   - ActivationCheck answered with ReceiveActivationCheck(false): the licence server refuses.
+ *   - ActivationCheck answered with ReceiveActivationCheck(false): the licence server refuses;
+ *   - App.config: the update server's address (appSettings UpdateServerUrl).
  */
 using System;
 using System.Collections.Generic;
