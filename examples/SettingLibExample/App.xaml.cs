@@ -8,7 +8,8 @@
  *   - SettingDialog.CreateSettingDialog for the screen named by the first command-line word:
  *       setting (default)  SettingMain
  *       admin              AdminMain
- *       panel              SettingPanel with its five pages handed in
+ *       panel              SettingPanel with its five pages handed in, the admin page with the current
+ *                          data-folder order (SetRollBackParam)
  *   - ActivationCheck answered with ReceiveActivationCheck(false): the licence server refuses;
  *   - App.config: the update server's address (appSettings UpdateServerUrl).
  */
@@ -175,9 +176,26 @@ namespace SettingLibExample
             panel.GeneralPanel = new SettingGeneralPanel(true);
             panel.TabletLearningPanel = CreateSettingMain();
             panel.ExternalDevicePanel = new SettingExternalDevicePanel();
-            panel.AdminSettingPanel = new SettingAdminSettingPanel();
+            panel.AdminSettingPanel = CreateAdminSettingPanel();
             panel.LicensePanel = new SettingLicensePanel();
             return panel;
+        }
+
+        /// <summary>
+        /// 現在のデータフォルダーの並びを渡した管理者設定画面
+        /// </summary>
+        private SettingAdminSettingPanel CreateAdminSettingPanel()
+        {
+            var adminSettingPanel = new SettingAdminSettingPanel();
+
+            // The current order is the first item of each list (class, subject, date); SetRollBackParam makes it
+            // the one OK compares against, so OK asks to rename the data folders only when the order is changed.
+            AdminDataSaveViewModel order = adminSettingPanel.AdminDataSaveViewModel;
+            order.SelectedTop = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListTopList[0].Setting;
+            order.SelectedMid = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListMidList[0].Setting;
+            order.SelectedLow = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListLowList[0].Setting;
+            order.SetRollBackParam();
+            return adminSettingPanel;
         }
     }
 }
