@@ -4,7 +4,7 @@
  *   - the language strings in Application.Current.Resources, through 001's Language (as 001's App does);
  *   - the resource dictionaries of 003 and 002 (merged in App.xaml);
  *   - CommonDefine's relative folders, the SettingUIStatus flags and directories, SettingUtility.PresetDirectoryPath;
- *   - a default preset;
+ *   - a default preset, its data folders handed in as the current ones (SetPreviousDataHistorySavePath);
  *   - SettingDialog.CreateSettingDialog for the screen named by the first command-line word:
  *       setting (default)  SettingMain
  *       admin              AdminMain
@@ -147,6 +147,9 @@ namespace SettingLibExample
             settingMain.SetDefaultPreset(defaultPreset);
             settingMain.SetPresets(new List<PresetItemViewModel> { defaultPreset });
             settingMain.SelectPreset(defaultPreset.FilePath, PresetType.Default);
+            // 読み込んだプリセットの現在のデータ保存先 (OK で変更を検知する基準)
+            // SelectPreset puts a clone of the default preset in CurrentPreset, so hand them in on that clone.
+            settingMain.CurrentPreset.SettingControlDataSaveViewModel.SetPreviousDataHistorySavePath();
             settingMain.Initialize();
 
             // ライセンス認証: ライセンスサーバーは拒否する
