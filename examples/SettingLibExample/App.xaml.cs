@@ -4,12 +4,14 @@
  *   - the language strings in Application.Current.Resources, through 001's Language (as 001's App does);
  *   - the resource dictionaries of 003 and 002 (merged in App.xaml);
  *   - CommonDefine's relative folders, the SettingUIStatus flags and directories, SettingUtility.PresetDirectoryPath;
- *   - a default preset;
+ *   - a default preset, its data folders handed in as the current ones (SetPreviousDataHistorySavePath);
  *   - SettingDialog.CreateSettingDialog for the screen named by the first command-line word:
  *       setting (default)  SettingMain
  *       admin              AdminMain
- *       panel              SettingPanel with its five pages handed in
- *   - ActivationCheck answered with ReceiveActivationCheck(false): the licence server refuses.
+ *       panel              SettingPanel with its five pages handed in, the admin page with the current
+ *                          data-folder order (SetRollBackParam)
+ *   - ActivationCheck answered with ReceiveActivationCheck(false): the licence server refuses;
+ *   - App.config: the update server's address (appSettings UpdateServerUrl).
  */
 using System;
 using System.Collections.Generic;
@@ -145,6 +147,9 @@ namespace SettingLibExample
             settingMain.SetDefaultPreset(defaultPreset);
             settingMain.SetPresets(new List<PresetItemViewModel> { defaultPreset });
             settingMain.SelectPreset(defaultPreset.FilePath, PresetType.Default);
+            // 読み込んだプリセットの現在のデータ保存先 (OK で変更を検知する基準)
+            // SelectPreset puts a clone of the default preset in CurrentPreset, so hand them in on that clone.
+            settingMain.CurrentPreset.SettingControlDataSaveViewModel.SetPreviousDataHistorySavePath();
             settingMain.Initialize();
 
             // ライセンス認証: ライセンスサーバーは拒否する
@@ -174,9 +179,26 @@ namespace SettingLibExample
             panel.GeneralPanel = new SettingGeneralPanel(true);
             panel.TabletLearningPanel = CreateSettingMain();
             panel.ExternalDevicePanel = new SettingExternalDevicePanel();
-            panel.AdminSettingPanel = new SettingAdminSettingPanel();
+            panel.AdminSettingPanel = CreateAdminSettingPanel();
             panel.LicensePanel = new SettingLicensePanel();
             return panel;
+        }
+
+        /// <summary>
+        /// 現在のデータフォルダーの並びを渡した管理者設定画面
+        /// </summary>
+        private SettingAdminSettingPanel CreateAdminSettingPanel()
+        {
+            var adminSettingPanel = new SettingAdminSettingPanel();
+
+            // The current order is the first item of each list (class, subject, date); SetRollBackParam makes it
+            // the one OK compares against, so OK asks to rename the data folders only when the order is changed.
+            AdminDataSaveViewModel order = adminSettingPanel.AdminDataSaveViewModel;
+            order.SelectedTop = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListTopList[0].Setting;
+            order.SelectedMid = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListMidList[0].Setting;
+            order.SelectedLow = (AdminDataSaveViewModel.SettingDirectoryType?)order.DataOrderListLowList[0].Setting;
+            order.SetRollBackParam();
+            return adminSettingPanel;
         }
     }
 }
