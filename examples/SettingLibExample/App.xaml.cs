@@ -5,6 +5,7 @@
  *   - the resource dictionaries of 003 and 002 (merged in App.xaml);
  *   - CommonDefine's relative folders, the SettingUIStatus flags and directories, SettingUtility.PresetDirectoryPath;
  *   - a default preset, its data folders handed in as the current ones (SetPreviousDataHistorySavePath);
+ *   - the default preset's aspect ratios (4:3, 16:9; the first chosen), which the library does not fill;
  *   - SettingDialog.CreateSettingDialog for the screen named by the first command-line word:
  *       setting (default)  SettingMain
  *       admin              AdminMain
@@ -144,6 +145,14 @@ namespace SettingLibExample
             var defaultPreset = new PresetItemViewModel(
                 Path.Combine(SettingUtility.PresetDirectoryPath, DEFAULT_PRESET_NAME + SettingUtility.PresetExt),
                 DEFAULT_PRESET_NAME, PresetType.Default);
+            // 画面比率の一覧 (ホストが渡す): Clone で既定プリセットから作る各プリセットに引き継がれる
+            SettingControlStandardViewModel standard = defaultPreset.SettingControlStandardViewModel;
+            standard.RatioList = new List<ComboItemViewModel>
+            {
+                new ComboItemViewModel("4:3", "4:3", null),
+                new ComboItemViewModel("16:9", "16:9", null),
+            };
+            standard.SelectedRatio = standard.RatioList[0];
             settingMain.SetDefaultPreset(defaultPreset);
             settingMain.SetPresets(new List<PresetItemViewModel> { defaultPreset });
             settingMain.SelectPreset(defaultPreset.FilePath, PresetType.Default);
