@@ -73,6 +73,32 @@ namespace xSyncClassroom.Tests.Utility
         }
 
         [Fact]
+        public void DataIOXmlFileStream_WritesABareFileNameAndReadsAFileOthersOpenReadOnly()
+        {
+            using (var dir = new TempDir())
+            {
+                Directory.CreateDirectory(dir.Path);
+                string current = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = dir.Path;
+                try
+                {
+                    var io = new DataIOXmlFileStream<Sample>("s.xml");
+                    io.Write(new Sample { Name = "a" });
+
+                    // Another reader that lets others only read, as a viewer or a second instance does.
+                    using (new FileStream("s.xml", FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        Assert.Equal("a", io.Read().Name);
+                    }
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = current;
+                }
+            }
+        }
+
+        [Fact]
         public void LanguageModel_GivesTheValueOfAKeyAndNullForAnUnknownOne()
         {
             var model = new LanguageModel();

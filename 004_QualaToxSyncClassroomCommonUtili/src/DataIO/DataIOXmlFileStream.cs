@@ -32,7 +32,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.DataIO
         public override T Read()
         {
             //Streamを開く：
-            using (var fs = new FileStream(this.FilePath, FileMode.Open))
+            using (var fs = new FileStream(this.FilePath, FileMode.Open, FileAccess.Read))
             {
                 //XML復元：
                 return XmlRead(fs);
@@ -43,9 +43,8 @@ namespace QualaTo.xSyncClassroom.Common.Utility.DataIO
         public override void Write(T data)
         {
             // フォルダがない場合作る
-            if(!Directory.Exists(Path.GetDirectoryName(FilePath))){
-                // Path.GetDirectoryName returns an empty string for a bare file name, and
-                // CreateDirectory then throws.
+            // A bare file name has no folder part (Path.GetDirectoryName returns an empty string).
+            if(Path.GetDirectoryName(FilePath) != string.Empty && !Directory.Exists(Path.GetDirectoryName(FilePath))){
                 Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             }
             // The whole document is serialized in memory first, so a serialization failure leaves
