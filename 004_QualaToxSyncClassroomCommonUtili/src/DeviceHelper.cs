@@ -26,6 +26,8 @@ namespace QualaTo.xSyncClassroom.Common.Utility
                 MO.Dispose();
                 break;
             }
+            ManagementOc.Dispose();
+            mc.Dispose();
             return UUID;
         } 
     }

@@ -72,7 +72,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         /// </summary>
         /// <param name="filePath">取得したいファイルのパス</param>
         /// <returns>ファイルサイズ(取得できない場合は-1)</returns>
-        public static int GetFileSize(string filePath)
+        public static long GetFileSize(string filePath)
         { 
             long size = -1;
             try
@@ -84,7 +84,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             {
                 Trace.WriteLine(e.ToString());
             }
-            return (int)size;
+            return size;
         }
     }
 }

@@ -167,7 +167,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                     m_fileName = filename;
                     m_folderPath = folder;
 
-                    ret = true;
+                    ret = m_Handle != 0;
                 }
             }
             catch (Exception)

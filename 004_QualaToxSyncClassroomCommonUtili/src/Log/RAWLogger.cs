@@ -503,20 +503,19 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                                     // spans midnight is split across the two daily files.
                                     if (savedfile != file)
                                     {
-                                        savedfile = file;
                                         if (sw != null)
                                         {
                                             sw.Dispose();
                                         }
-                                        sw = new StreamWriter(savedfile, true, Encoding.UTF8);
+                                        sw = new StreamWriter(file, true, Encoding.UTF8);
+                                        savedfile = file;
                                     }
                                     sw.WriteLine(savedata.Message);
                                 }
                                 catch (Exception ex)
                                 {
-                                    // If opening the writer fails, sw may still point to the
-                                    // previous file's disposed writer, so the rest of the entries
-                                    // for that file fail here as well.
+                                    // If opening the writer fails, savedfile is left as it was,
+                                    // so the next entry for that file tries to open it again.
                                     Trace.WriteLine(ex.ToString());
                                 }
                             }
@@ -650,7 +649,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                 // 出力フォルダから拡張子の一致するファイルを抽出
                 existFiles = Directory.GetFiles(this.outputFullPath, oldFilesPattern, SearchOption.TopDirectoryOnly);
                 // ログファイル名判定用正規表現
-                var regExp = "^" + fileNameBase + @"_\d\d\d\d\d\d\d\d" + extention + "$";
+                var regExp = "^" + (fileNameBase == null ? "" : System.Text.RegularExpressions.Regex.Escape(fileNameBase) + "_") + @"\d\d\d\d\d\d\d\d" + System.Text.RegularExpressions.Regex.Escape(extention) + "$";
                 System.Text.RegularExpressions.Regex regex =
                     new System.Text.RegularExpressions.Regex(regExp);
                 List<string> filteredFiles = new List<string>();
