@@ -171,7 +171,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         public T Load(string filePath)
         {
             T obj;
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 obj = (T)GetSerializer().Deserialize(fs);
                 if (obj != null)
@@ -200,7 +200,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             {
                 if (File.Exists(fileName))
                 {
-                    using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                    using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                     {
                         T obj = (T)GetSerializer().Deserialize(fs);
                         if (obj != null)

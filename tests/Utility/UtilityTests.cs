@@ -53,9 +53,13 @@ namespace xSyncClassroom.Tests.Utility
                 Assert.True(settings.InitializeDirectory(dir.Path, false, false));
                 settings.Save(Path.Combine(dir.Path, "a.xml"), new Sample { Name = "a" });
 
-                Assert.Equal("a", settings.Load(Path.Combine(dir.Path, "a.xml")).Name);
+                // Another reader that lets others only read.
+                using (new FileStream(Path.Combine(dir.Path, "a.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Assert.Equal("a", settings.Load(Path.Combine(dir.Path, "a.xml")).Name);
+                    Assert.Equal(2, settings.LoadDirectory(dir.Path, "*.xml").Count);
+                }
                 Assert.Equal("default", settings.LoadDirectory(dir.Path, "*.xml")[0].Name);
-                Assert.Equal(2, settings.LoadDirectory(dir.Path, "*.xml").Count);
                 Assert.Empty(settings.LoadDirectory(Path.Combine(dir.Path, "missing"), "*.xml"));
             }
         }
