@@ -19,7 +19,13 @@ namespace Dorlaren.xSyncSettingLib.UI
 
         public List<SettingComboBoxItem> HomeButtonDirectionList { get; set; }
 
-        public List<SettingComboBoxItem> HomeButtonHoldDownActionList { get; set; }
+        private List<SettingComboBoxItem> _HomeButtonHoldDownActionList;
+
+        public List<SettingComboBoxItem> HomeButtonHoldDownActionList
+        {
+            get { return _HomeButtonHoldDownActionList; }
+            set { SetProperty(ref _HomeButtonHoldDownActionList, value); }
+        }
 
         public HomeButtonHoldDownActionEnum HomeButtonHoldDownAction
         {
@@ -292,7 +298,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                 PDFImageQualityList = new List<SettingComboBoxItem>(PDFImageQualityList),
                 PDFImageQuality = PDFImageQuality,
                 WhiteboardTempleteTypeList = new List<SettingComboBoxItem>(WhiteboardTempleteTypeList),
-                WhiteboardTempleteType = WhiteboardTempleteType
+                WhiteboardTempleteType = WhiteboardTempleteType,
+                WhiteboardBackgroundGuideType = WhiteboardBackgroundGuideType
             };
             return cloned;
         }
