@@ -10,7 +10,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             try
             {
-                if (value.GetType() == typeof(string) && targetType == typeof(string))
+                if ((value == null || value.GetType() == typeof(string)) && targetType == typeof(string))
                 {
                     string val = value as string;
                     if (val == null || val == string.Empty || val == "")
