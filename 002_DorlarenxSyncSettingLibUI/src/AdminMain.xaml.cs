@@ -134,7 +134,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 Point nowPoint = e.GetPosition(this);
                 if (IsTappedRange(downPoint, nowPoint) == false)
                 {
-                    isTouchDown = true;
+                    isTouchDown = false;
                     OnLeave();
                 }
             }

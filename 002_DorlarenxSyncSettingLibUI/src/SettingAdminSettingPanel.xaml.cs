@@ -149,7 +149,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 Point nowPoint = e.GetPosition(this);
                 if (!IsTappedRange(downPoint, nowPoint))
                 {
-                    isTouchDown = true;
+                    isTouchDown = false;
                     OnLeave();
                 }
             }

@@ -262,9 +262,9 @@ namespace Dorlaren.xSyncSettingLib.UI
                 // that exceeds tappedRange 20 and Leave is raised.
                 if (this.IsTappedRange(this.downPoint, tapPoint) == false)
                 {
-                    // The flag stays set, so each further move outside the range raises Leave
-                    // again until the button is released or the pointer leaves the panel.
-                    this.isTouchDown = true;
+                    // The flag is cleared, so Leave is raised once; further moves and the release
+                    // raise nothing until the next press.
+                    this.isTouchDown = false;
                     this.OnLeave();
                 }
             }

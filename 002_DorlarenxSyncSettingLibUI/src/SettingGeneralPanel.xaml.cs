@@ -187,7 +187,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
                 Point p = e.GetPosition(this);
                 if (!this.IsTappedRange(this.downPoint, p))
                 {
-                    this.isTouchDown = true;
+                    this.isTouchDown = false;
                     this.OnLeave();
                 }
             }

@@ -179,7 +179,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 //判定を行う距離かチェックして判定する。
                 if (IsTappedRange(downPoint, nowPoint) == false)
                 {
-                    isTouchDown = true;
+                    isTouchDown = false;
                     this.OnLeave();
                 }
             }
