@@ -216,7 +216,15 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// <param name="e"></param>
         private void txtPassword_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            this.txtPassword.Text = PassFormat(this.txtPassword.Text);
+            string text = this.txtPassword.Text;
+            string formatted = PassFormat(text);
+            if (formatted != text)
+            {
+                // Writing the text back puts the caret at the start; keep it where the user typed.
+                int caret = Math.Max(0, this.txtPassword.CaretIndex - (text.Length - formatted.Length));
+                this.txtPassword.Text = formatted;
+                this.txtPassword.CaretIndex = Math.Min(caret, formatted.Length);
+            }
         }
 
         /// <summary>
