@@ -531,6 +531,12 @@ namespace Dorlaren.xSyncSettingLib.UI {
                 GeneralSettingControlBasic basicControl = new GeneralSettingControlBasic();
                 this.GeneralSettingControlBasicViewModel.SetTabletStudyEnable(canUseTabletStudy);
                 basicControl.SetViewModel(this.GeneralSettingControlBasicViewModel);
+                if (this.controlBasic != null)
+                {
+                    this.controlBasic.SizeChanged -= new SizeChangedEventHandler(ControlBasic_SizeChanged);
+                }
+                this.controlBasic = basicControl;
+                this.controlBasic.SizeChanged += new SizeChangedEventHandler(ControlBasic_SizeChanged);
                 this.settingControlBase = basicControl;
                 
                 if (this.settingControlBase != null)
