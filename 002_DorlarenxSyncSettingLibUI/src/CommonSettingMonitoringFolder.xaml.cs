@@ -305,11 +305,12 @@ namespace Dorlaren.xSyncSettingLib.UI
             // continues; false or null ends the click with nothing added.
             if (dlg.ShowDialog((QualaTo.xSyncClassroom.Common.Utility.WPFHelper.GetHWND(Window.GetWindow(this)))) == true)
             {
-                // A plain prefix match on the chosen path, so a folder inside either data
-                // directory is refused as well as the directory itself; an error dialog is shown
-                // and nothing is added.
-                if (dlg.SelectedPath.StartsWith(SettingUIStatus.ApplicationDataDirectory) ||
-                    dlg.SelectedPath.StartsWith(SettingUIStatus.ProgramDataDirectory))
+                // A prefix match on whole folder names, in any letter case, so a folder inside
+                // either data directory is refused as well as the directory itself; an error
+                // dialog is shown and nothing is added.
+                string selectedPath = dlg.SelectedPath.TrimEnd('\\') + "\\";
+                if (selectedPath.StartsWith(SettingUIStatus.ApplicationDataDirectory.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase) ||
+                    selectedPath.StartsWith(SettingUIStatus.ProgramDataDirectory.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase))
                 {
                     string title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     string msg = Application.Current.Resources["str_SettingDialog_DirectoryWatch_AddError"] as string;

@@ -164,8 +164,9 @@ namespace Dorlaren.xSyncSettingLib.UI
             var result = dlg.ShowDialog(QualaTo.xSyncClassroom.Common.Utility.WPFHelper.GetHWND(Window.GetWindow(this)));
             if (result == true)
             {
-                if (dlg.SelectedPath.StartsWith(SettingUIStatus.ApplicationDataDirectory) ||
-                    dlg.SelectedPath.StartsWith(SettingUIStatus.ProgramDataDirectory))
+                string selectedPath = dlg.SelectedPath.TrimEnd('\\') + "\\";
+                if (selectedPath.StartsWith(SettingUIStatus.ApplicationDataDirectory.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase) ||
+                    selectedPath.StartsWith(SettingUIStatus.ProgramDataDirectory.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase))
                 {
                     var str_Title = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
                     var str_Text = Application.Current.Resources["str_SettingDialog_DirectoryWatch_AddError"] as string;
