@@ -280,7 +280,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 if (int.TryParse(value, out num))
                 {
                     // 範囲チェック
-                    if (0 <= num && num < 100000)
+                    if (0 <= num && num <= 65535)
                     {
                         this.SetProperty(ref this._WebDavPort, value);
                     }
