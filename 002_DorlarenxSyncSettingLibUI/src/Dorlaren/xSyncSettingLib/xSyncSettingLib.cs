@@ -381,10 +381,10 @@ namespace Dorlaren.xSyncSettingLib.Utility
         /// プログラム実行
         /// </summary>
         /// <param name="args">引数</param>
-        /// <returns>プロセス戻り値</returns>
+        /// <returns>プロセス戻り値（起動できなかったときは -1）</returns>
         private static int Execute(string args)
         {
-            int ret = 0;
+            int ret = -1;
             try
             {
                 using (var process = new System.Diagnostics.Process())
