@@ -187,7 +187,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
                 Point p = e.GetPosition(this);
                 if (!this.IsTappedRange(this.downPoint, p))
                 {
-                    this.isTouchDown = true;
+                    this.isTouchDown = false;
                     this.OnLeave();
                 }
             }
@@ -531,6 +531,12 @@ namespace Dorlaren.xSyncSettingLib.UI {
                 GeneralSettingControlBasic basicControl = new GeneralSettingControlBasic();
                 this.GeneralSettingControlBasicViewModel.SetTabletStudyEnable(canUseTabletStudy);
                 basicControl.SetViewModel(this.GeneralSettingControlBasicViewModel);
+                if (this.controlBasic != null)
+                {
+                    this.controlBasic.SizeChanged -= new SizeChangedEventHandler(ControlBasic_SizeChanged);
+                }
+                this.controlBasic = basicControl;
+                this.controlBasic.SizeChanged += new SizeChangedEventHandler(ControlBasic_SizeChanged);
                 this.settingControlBase = basicControl;
                 
                 if (this.settingControlBase != null)
