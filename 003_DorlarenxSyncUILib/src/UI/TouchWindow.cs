@@ -66,11 +66,15 @@ namespace Dorlaren.xSyncUILib.UI
 						}
 						else
 						{
-							// Low word is x, high word is y: an lParam of 0x00C80064 gives x=100
-							// and y=200.
-							int x = lParam.ToInt32() & 0xFFFF;
-							int y = ( lParam.ToInt32() >> 16 ) & 0xFFFF;
-							var transPos = MonitorHelper.Primary.WPF.TransformToPoint( MonitorHelper.Primary.Native, new Point( x, y ) );
+							// Low word is x, high word is y, both signed: an lParam of 0x00C80064
+							// gives x=100 and y=200. Read as a long, so a 64-bit lParam never
+							// overflows.
+							int x = unchecked( (short)lParam.ToInt64() );
+							int y = unchecked( (short)( lParam.ToInt64() >> 16 ) );
+							// The wheel message carries screen coordinates; the others carry client
+							// coordinates and are moved by the client area's screen origin.
+							var screenPos = (NativeMethod.WM)msg == NativeMethod.WM.MOUSEWHEEL ? new Point( x, y ) : this.PointToScreen( new Point( 0, 0 ) ) + new Vector( x, y );
+							var transPos = MonitorHelper.Primary.WPF.TransformToPoint( MonitorHelper.Primary.Native, screenPos );
 							// Compares the point against each registered control's screen
 							// rectangle; the first match ends the search.
 							var index = this.TouchEnableConrols.FindIndex( control => WPFHelper.RectToScreen( control ).Contains( transPos ) );

@@ -66,15 +66,19 @@ namespace Dorlaren.xSyncUILib.UI
                         }
                         else
                         {
-                            // lParam packs client X in the low word and Y in the high word, e.g.
-                            // 0x00C80064 gives x = 100, y = 200. The masks drop the sign, so
-                            // negative coordinates come out as large values.
-                            var x = lParam.ToInt32() & 0xffff;
-                            var y = lParam.ToInt32() >> 16 & 0xffff;
+                            // lParam packs X in the low word and Y in the high word as signed
+                            // values, e.g. 0x00C80064 gives x = 100, y = 200; it is read as a long,
+                            // which a 64-bit lParam never overflows.
+                            var x = unchecked((short)lParam.ToInt64());
+                            var y = unchecked((short)(lParam.ToInt64() >> 16));
+
+                            // The wheel message carries screen coordinates; the others carry client
+                            // coordinates and are moved by the client area's screen origin.
+                            var screenPos = (NativeMethod.WM)msg == NativeMethod.WM.MOUSEWHEEL ? new Point(x, y) : this.PointToScreen(new Point(0, 0)) + new Vector(x, y);
 
                             // Converted from native pixels to WPF units of the primary monitor to
                             // match RectToScreen.
-                            var wpfPos = MonitorHelper.Primary.WPF.TransformToPoint(MonitorHelper.Primary.Native, new Point(x, y));
+                            var wpfPos = MonitorHelper.Primary.WPF.TransformToPoint(MonitorHelper.Primary.Native, screenPos);
 
                             if (this.TouchEnableConrols.Exists(control => control.RectToScreen().Contains(wpfPos)))
                             {
