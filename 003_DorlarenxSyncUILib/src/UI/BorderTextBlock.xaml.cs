@@ -9,6 +9,9 @@ namespace Dorlaren.xSyncUILib.UI
     /// </summary>
     public partial class BorderTextBlock : Grid
     {
+        // The parent whose SizeChanged was attached on load; Parent may already be null at Unloaded.
+        private FrameworkElement sizeParent;
+
         public BorderTextBlock()
         {
             InitializeComponent();
@@ -23,7 +26,8 @@ namespace Dorlaren.xSyncUILib.UI
                 return;
             }
 
-            ((FrameworkElement) Parent).SizeChanged += Parent_SizeChanged;
+            sizeParent = (FrameworkElement) Parent;
+            sizeParent.SizeChanged += Parent_SizeChanged;
         }
 
         /// <summary>
@@ -32,9 +36,10 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         private void BorderTextBlock_Unloaded(object sender, RoutedEventArgs e)
         {
-            if (Parent != null && Parent is FrameworkElement)
+            if (sizeParent != null)
             {
-                ((FrameworkElement)Parent).SizeChanged -= Parent_SizeChanged;
+                sizeParent.SizeChanged -= Parent_SizeChanged;
+                sizeParent = null;
             }
         }
 
