@@ -136,6 +136,7 @@ namespace Dorlaren.xSyncUILib.UI
         public ItemBase()
         {
             this.RenderTransformOrigin = new Point(0.5, 0.5);
+            this.Loaded += ItemBase_Loaded;
             this.Unloaded += ItemBase_Unloaded;
 
             this.DragOrientation = DRAG_ORIENTATION.Vertical;
@@ -156,8 +157,25 @@ namespace Dorlaren.xSyncUILib.UI
         }
 
         /// <summary>
-        /// Unloading removes the input handlers and all event subscribers, so an item that is
-        /// loaded again stays inert.
+        /// Attaches the input handlers again after an unload; removing them first keeps each one
+        /// attached once.
+        /// </summary>
+        private void ItemBase_Loaded(object sender, RoutedEventArgs e)
+        {
+            this.MouseLeftButtonDown -= ItemBase_MouseLeftButtonDown;
+            this.MouseMove -= ItemBase_MouseMove;
+            this.MouseLeftButtonUp -= ItemBase_MouseLeftButtonUp;
+            this.MouseLeave -= ItemBase_MouseLeave;
+
+            this.MouseLeftButtonDown += ItemBase_MouseLeftButtonDown;
+            this.MouseMove += ItemBase_MouseMove;
+            this.MouseLeftButtonUp += ItemBase_MouseLeftButtonUp;
+            this.MouseLeave += ItemBase_MouseLeave;
+        }
+
+        /// <summary>
+        /// Unloading stops the timers and removes the input handlers, which Loaded attaches again;
+        /// the event subscribers stay, so an item that is loaded again still reports to them.
         /// </summary>
         protected virtual void ItemBase_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -168,12 +186,6 @@ namespace Dorlaren.xSyncUILib.UI
             this.MouseMove -= ItemBase_MouseMove;
             this.MouseLeftButtonUp -= ItemBase_MouseLeftButtonUp;
             this.MouseLeave -= ItemBase_MouseLeave;
-
-            this.Tapped = null;
-            this.DoubleTapped = null;
-            this.Down = null;
-            this.Leave = null;
-            this.Hold = null;
         }
 
         /// <summary>
@@ -185,6 +197,8 @@ namespace Dorlaren.xSyncUILib.UI
         {
             holdTimer.Stop();
             this.isTouchDown = false;
+            // The press that held was no double tap, and its down already stopped that wait.
+            this.isDoubleTouch = false;
 
             this.OnHold(EventArgs.Empty);
         }
@@ -337,7 +351,8 @@ namespace Dorlaren.xSyncUILib.UI
         }
 
         /// <summary>
-        /// Leaving the control stops the hold timer but not the double-tap timer.
+        /// Leaving the control stops the hold timer but not the double-tap timer; a press that
+        /// leaves was no double tap, and its down already stopped that wait.
         /// </summary>
         private void ItemBase_MouseLeave(object sender, MouseEventArgs e)
         {
@@ -345,6 +360,7 @@ namespace Dorlaren.xSyncUILib.UI
             {
                 holdTimer.Stop();
                 this.isTouchDown = false;
+                this.isDoubleTouch = false;
 
                 this.OnLeave(e);
             }
