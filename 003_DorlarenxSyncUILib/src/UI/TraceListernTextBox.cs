@@ -92,6 +92,8 @@ namespace Dorlaren.xSyncUILib.UI
 
         public override void Write(string message)
         {
+            // Read once, so a write queued before Dispose still has its box when it runs.
+            var output = this.output;
             if (output == null)
             {
                 return;
