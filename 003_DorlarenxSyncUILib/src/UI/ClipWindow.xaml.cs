@@ -31,6 +31,8 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         private bool isMouseMove = false;
         private bool isTouchMove = false;
+        // The finger that started the touch selection; other fingers neither draw nor end it.
+        private TouchDevice touchDevice;
         #endregion
 
         /// <summary>
@@ -272,6 +274,7 @@ namespace Dorlaren.xSyncUILib.UI
             // There is no check of isMouseMove here, so a touch can start even while a mouse drag
             // is flagged.
             isTouchMove = true;
+            touchDevice = e.TouchDevice;
 
             //
             // 選択範囲の削除
@@ -298,7 +301,7 @@ namespace Dorlaren.xSyncUILib.UI
 
         private void TouchWindow_TouchMove(object sender, TouchEventArgs e)
         {
-            if (!isTouchMove)
+            if (!isTouchMove || e.TouchDevice != touchDevice)
             {
                 return;
             }
@@ -314,7 +317,7 @@ namespace Dorlaren.xSyncUILib.UI
 
         private void TouchWindow_TouchUp(object sender, TouchEventArgs e)
         {
-            if (!isTouchMove)
+            if (!isTouchMove || e.TouchDevice != touchDevice)
             {
                 return;
             }
@@ -371,11 +374,11 @@ namespace Dorlaren.xSyncUILib.UI
         }
 
         /// <summary>
-        /// A finger leaving the window cancels the selection, like mouse leave.
+        /// The selecting finger leaving the window cancels the selection, like mouse leave.
         /// </summary>
         private void TouchWindow_TouchLeave(object sender, TouchEventArgs e)
         {
-            if (!isTouchMove)
+            if (!isTouchMove || e.TouchDevice != touchDevice)
             {
                 return;
             }
