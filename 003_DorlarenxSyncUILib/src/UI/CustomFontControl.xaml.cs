@@ -343,12 +343,14 @@ namespace Dorlaren.xSyncUILib.UI
             // item's own text is displayed.
             DisplayMemberPath = "";
 
-            InstalledFontCollection installedFontCollection = new InstalledFontCollection();
-            // The query is deferred, so the installed font families are enumerated each time the
-            // ComboBox walks ItemsSource, not once here. The names are GDI+ family names from
+            // The names are read into a list once here, so the collection, which holds native
+            // font resources, is disposed at once. The names are GDI+ family names from
             // System.Drawing, not WPF FontFamily objects, so every item and SelectedItem is a
             // plain string.
-            this.ItemsSource = from x in installedFontCollection.Families select x.Name;
+            using (InstalledFontCollection installedFontCollection = new InstalledFontCollection())
+            {
+                this.ItemsSource = (from x in installedFontCollection.Families select x.Name).ToList();
+            }
 
             // This must run after ItemsSource is set, because the ComboBox matches SelectedItem by
             // comparing this string against the family names already in the list. If the font is
