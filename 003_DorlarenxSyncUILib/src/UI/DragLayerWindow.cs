@@ -141,6 +141,12 @@ namespace Dorlaren.xSyncUILib.UI
 			Point point = e.GetPosition( this.baseCanvas );
 			this.ContentDragEnd?.Invoke( this, new DragContentInfo( this.dragControl, this.dragInfo, point ) );
 
+			// The element is let go, so the closed window keeps no hold on it and it can be added
+			// elsewhere.
+			this.dragControl.MouseMove -= this.DragControl_MouseMove;
+			this.dragControl.MouseUp -= this.DragControl_MouseUp;
+			this.baseCanvas.Children.Remove( this.dragControl );
+
 			this.HideProc();
 		}
 	}
