@@ -259,8 +259,8 @@ namespace Dorlaren.xSyncUILib.UI
                 return;
             }
 
-            // Freezing makes the bitmap read-only, so it can be shown even when it was created on
-            // another thread.
+            // Freezing makes the bitmap read-only and free of its thread. Only the thread that made
+            // it can freeze it, so a bitmap made on another thread must come in frozen.
             icon.Freeze();
             this.imgIcon.Source = icon;
         }
