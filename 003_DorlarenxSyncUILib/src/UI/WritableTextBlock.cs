@@ -313,6 +313,13 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         void Parent_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            // Unloaded does not detach this handler, so a block taken out of its parent still
+            // hears the old parent; with no parent it has nothing to fill.
+            if (this.Parent is FrameworkElement == false)
+            {
+                return;
+            }
+
             border.Width = (this.Parent as FrameworkElement).ActualWidth;
             border.Height = (this.Parent as FrameworkElement).ActualHeight;
 
