@@ -174,8 +174,8 @@ namespace Dorlaren.xSyncUILib.UI
         }
 
         /// <summary>
-        /// Unloading stops the timers and removes the input handlers, which Loaded attaches again;
-        /// the event subscribers stay, so an item that is loaded again still reports to them.
+        /// Unloading stops the timers, removes the input handlers, which Loaded attaches again, and
+        /// removes all event subscribers.
         /// </summary>
         protected virtual void ItemBase_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -186,6 +186,12 @@ namespace Dorlaren.xSyncUILib.UI
             this.MouseMove -= ItemBase_MouseMove;
             this.MouseLeftButtonUp -= ItemBase_MouseLeftButtonUp;
             this.MouseLeave -= ItemBase_MouseLeave;
+
+            this.Tapped = null;
+            this.DoubleTapped = null;
+            this.Down = null;
+            this.Leave = null;
+            this.Hold = null;
         }
 
         /// <summary>
