@@ -82,7 +82,7 @@ namespace Dorlaren.xSyncUILib.UI
         /// <summary>
         /// 値
         /// </summary>
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlElement]
         public object Value
         {
             get
