@@ -51,7 +51,7 @@ namespace Dorlaren.xSyncUILib.Behaviors
             this.AssociatedObject.TouchUp += AssociatedObject_TouchUp;
 
             this.AssociatedObject.MouseLeave += AssociatedObject_MouseLeave;
-            this.AssociatedObject.PreviewMouseDown += AssociatedObject_MouseLeftButtonDown;
+            this.AssociatedObject.PreviewMouseLeftButtonDown += AssociatedObject_MouseLeftButtonDown;
             this.AssociatedObject.PreviewMouseLeftButtonUp += AssociatedObject_MouseLeftButtonUp;
 
             base.OnAttached();
@@ -67,7 +67,7 @@ namespace Dorlaren.xSyncUILib.Behaviors
             this.AssociatedObject.PreviewTouchDown -= AssociatedObject_TouchDown;
             this.AssociatedObject.TouchUp -= AssociatedObject_TouchUp;
             this.AssociatedObject.MouseLeave -= AssociatedObject_MouseLeave;
-            this.AssociatedObject.PreviewMouseDown -= AssociatedObject_MouseLeftButtonDown;
+            this.AssociatedObject.PreviewMouseLeftButtonDown -= AssociatedObject_MouseLeftButtonDown;
             this.AssociatedObject.PreviewMouseLeftButtonUp -= AssociatedObject_MouseLeftButtonUp;
         }
 
@@ -104,7 +104,7 @@ namespace Dorlaren.xSyncUILib.Behaviors
         }
 
         /// <summary>
-        /// マウスのボタンが押されたときに発生します。
+        /// マウスの左ボタンが押されたときに発生します。
         /// </summary>
         private void AssociatedObject_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
