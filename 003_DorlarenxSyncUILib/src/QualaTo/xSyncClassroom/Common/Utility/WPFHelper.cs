@@ -274,7 +274,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             if (obj != null)
             {
                 // 指定されたタイプとオブジェクトのタイプが一致したら Boolean を返却
-                if (types.Exists(tp => obj.GetType().IsSubclassOf(tp)))
+                if (types.Exists(tp => tp.IsInstanceOfType(obj)))
                 {
                     return true;
                 }
