@@ -60,10 +60,9 @@ namespace Dorlaren.xSyncUILib.UI
         public CustomPopupPlacement[] PlacePopup(Size popupSize, Size targetSize, Point offset)
         {
 
-            // Uses Height, not ActualHeight, so the offset is only correct when Height is set
-            // explicitly.
+            // Uses ActualHeight, so the offset is also right when layout sizes the button.
             CustomPopupPlacement placement1 =
-                new CustomPopupPlacement(new Point(0, this.Height), PopupPrimaryAxis.Vertical);
+                new CustomPopupPlacement(new Point(0, this.ActualHeight), PopupPrimaryAxis.Vertical);
 
             CustomPopupPlacement placement2 =
                 new CustomPopupPlacement(new Point(0, -DropDownContextMenu.RenderSize.Height), PopupPrimaryAxis.Vertical);
