@@ -41,6 +41,7 @@ namespace Dorlaren.xSyncUILib.UI
             if (this.window != null)
             {
                 this.window.RemoveTouchEnableControl(this);
+                this.window = null;
             }
         }
 
