@@ -53,9 +53,10 @@ namespace Dorlaren.xSyncUILib.UI
         {
             if (IsPressed)
             {
-                // On release this raises one extra click, on top of any repeats the base class
-                // produced while the button was held.
-                OnClick();
+                // The release clicks only in ClickMode.Release; in the default Press mode the base
+                // class has already clicked on the press and repeats while the button is held.
+                if (ClickMode == System.Windows.Controls.ClickMode.Release)
+                    OnClick();
                 IsPressed = false;
             }
 
