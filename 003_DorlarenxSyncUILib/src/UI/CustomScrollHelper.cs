@@ -116,8 +116,8 @@ namespace Dorlaren.xSyncUILib.UI
             scrollBar.ScrollChanged -= ScrollBar_ScrollChanged;
 
             // These fields are cleared so a Loaded callback that is still queued sees null (hence
-            // the ?. in PnlScroll_Loaded). Any other use of the helper after this point would
-            // throw.
+            // the null checks in PnlScroll_Loaded). Any other use of the helper after this point
+            // would throw.
             pnlScroll = null;
             pnlContent = null;
             scrollBar = null;
@@ -129,6 +129,7 @@ namespace Dorlaren.xSyncUILib.UI
             // Dispatcherに任せる
             pnlScroll?.Dispatcher.BeginInvoke(new Action(() =>
             {
+                if (pnlScroll == null) { return; }
                 // スクロール表示範囲のサイズ
                 double viewSize = pnlScroll.ActualHeight;
                 // スクロールコンテンツのサイズ
