@@ -133,6 +133,14 @@ namespace Dorlaren.xSyncUILib.UI
             if (currentDevice != null && e.TouchDevice != null && e.TouchDevice.Id == currentDevice.Id)
             {
                 this.currentDevice = null;
+
+                // Capture lost before the touch up (touch up and CancelTouchDrag clear IsDragging
+                // first) cancels the drag, as Thumb does for the mouse.
+                if (this.IsDragging)
+                {
+                    IsDragging = false;
+                    this.RaiseEvent(new DragCompletedEventArgs(this.preTouchInrectPoint.X - this.touchDownInRectPoint.X, this.preTouchInrectPoint.Y - this.touchDownInRectPoint.Y, true));
+                }
             }
 
             base.OnLostTouchCapture(e);
@@ -148,8 +156,8 @@ namespace Dorlaren.xSyncUILib.UI
             if (this.IsDragging && this.AreAnyTouchesCaptured)
             {
                 //マウスキャプチャ開放
-                this.ReleaseAllTouchCaptures();
                 IsDragging = false;
+                this.ReleaseAllTouchCaptures();
 
                 // 開始時とマウスの位置と今のマウスの位置情報の差分と共にDragCompletedをイベント送出
                 this.RaiseEvent(new DragCompletedEventArgs(this.preTouchInrectPoint.X - this.touchDownInRectPoint.X, this.preTouchInrectPoint.Y - this.touchDownInRectPoint.Y, true));
