@@ -179,6 +179,19 @@ namespace Dorlaren.xSyncUILib.UI.Explorer
             // The path box gets a fixed width from the column once at load, so it does not follow
             // later resizes of the column.
             txtPath.Width = AddressArea.ActualWidth;
+
+            // The browser is disposed when the window closes, not on Unloaded, so a control that is
+            // unloaded and loaded again (a tab switched away and back) still has a live browser.
+            Window window = Window.GetWindow(this);
+            if (window != null)
+            {
+                window.Closed -= Window_Closed;
+                window.Closed += Window_Closed;
+            }
+        }
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            explorer.Dispose();
         }
         private void CustomExplorerBrowser_Unloaded(object sender, RoutedEventArgs e)
         {
@@ -190,10 +203,9 @@ namespace Dorlaren.xSyncUILib.UI.Explorer
             explorer.ExplorerBrowserControl.NavigationFailed -= ExplorerBrowserControl_NavigationFailed;
             explorer.ExplorerBrowserControl.OpenRequest -= ExplorerBrowserControl_OpenRequest;
 
-            // The location is saved for the next instance before the browser is disposed. After
-            // disposal this control cannot be navigated again.
+            // The location is saved for the next instance; the browser is disposed only when the
+            // window closes (Window_Closed), since this control may be loaded again.
             LastPath = CurrentParsingName;
-            explorer.Dispose();
         }
         public void Navigate(string path)
         {
