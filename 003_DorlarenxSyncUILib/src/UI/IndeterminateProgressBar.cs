@@ -271,7 +271,7 @@ namespace Dorlaren.xSyncUILib.UI
             // 1000 ms later.
             storyboard.BeginTime = blankTime;
             storyboard.Completed += ProgressAnime_Completed;
-            storyboard.Begin(this);
+            storyboard.Begin(this, true);
         }
 
         /// <summary>

@@ -249,7 +249,7 @@ namespace Dorlaren.xSyncUILib.UI
             // The first run starts at once, and each restart begins after BlankDuring.
             storyboard.BeginTime = blankTime;
             storyboard.Completed += ProgressAnime_Completed;
-            storyboard.Begin(this);
+            storyboard.Begin(this, true);
         }
 
         private void ProgressAnime_Completed(object sender, EventArgs e)
