@@ -163,9 +163,9 @@ namespace Dorlaren.xSyncUILib.UI
                 }
 
                 // 経過フレーム分減速
-                this.decayVelocity = this.Velocity * this.GetDecayFactor() * deltaFrame;
-                // This is a linear approximation, so factor × deltaFrame above 1 turns the
-                // velocity around, e.g. 0.2 × 12.5 = 2.5 gives -1.5 × v.
+                this.decayVelocity = this.Velocity * Math.Min(1, this.GetDecayFactor() * deltaFrame);
+                // This is a linear approximation, so factor × deltaFrame is kept at most 1: a frame
+                // long enough to take more than the whole velocity stops it, e.g. 0.2 × 12.5 = 2.5.
                 this.Velocity -= this.decayVelocity;
 
                 // 移動量が限界値以下になったら終了
