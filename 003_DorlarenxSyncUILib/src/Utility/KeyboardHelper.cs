@@ -62,7 +62,7 @@ namespace Dorlaren.xSyncUILib.Utility
                 regkey = null;
             }
 
-            System.Diagnostics.Process.Start(@"C:\Program Files\Common Files\microsoft shared\ink\TabTip.exe");
+            System.Diagnostics.Process.Start(@"C:\Program Files\Common Files\microsoft shared\ink\TabTip.exe")?.Dispose();
 
             return;
         }
