@@ -94,6 +94,7 @@ namespace Dorlaren.xSyncUILib.Utility
             curretDPI = GetDeviceCaps(hdc, (int)DeviceCap.LOGPIXELSX);
             if (curretDPI <= 0) { curretDPI = DEFAULT_DPI; }
             dc.ReleaseHdc(hdc);
+            dc.Dispose();
 
             // The same list object is cleared and refilled, so anyone holding Monitors sees the
             // new entries.
