@@ -48,8 +48,9 @@ namespace Dorlaren.xSyncUILib.UI
         /// <param name="rate">右や下が1で左や上が0。</param>
         public void SetScroll(double rate)
         {
-            // Clamps so the bar never leaves the track, e.g. 1.3 becomes 1 and -0.2 becomes 0.
-            if (rate < 0) rate = 0;
+            // Clamps so the bar never leaves the track, e.g. 1.3 becomes 1 and -0.2 becomes 0; NaN
+            // (a drag on a bar that fills the track) becomes 0.
+            if (rate < 0 || double.IsNaN(rate)) rate = 0;
             if (1 < rate) rate = 1;
             this.currentRate = rate;
 
