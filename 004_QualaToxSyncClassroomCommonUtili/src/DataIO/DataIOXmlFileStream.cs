@@ -44,8 +44,9 @@ namespace QualaTo.xSyncClassroom.Common.Utility.DataIO
         {
             // フォルダがない場合作る
             // A bare file name has no folder part (Path.GetDirectoryName returns an empty string).
-            if(Path.GetDirectoryName(FilePath) != string.Empty && !Directory.Exists(Path.GetDirectoryName(FilePath))){
-                Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            var directory = Path.GetDirectoryName(FilePath);
+            if(directory != string.Empty && !Directory.Exists(directory)){
+                Directory.CreateDirectory(directory);
             }
             // The whole document is serialized in memory first, so a serialization failure leaves
             // the existing file untouched instead of truncating it.
