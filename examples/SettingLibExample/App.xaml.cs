@@ -1,8 +1,8 @@
 /*
  * Example host of the settings library: it does the part a host program must do before it opens the
- * settings screens of xSyncSettingLib (002), and nothing more.
- *   - the language strings in Application.Current.Resources, through 001's Language (as 001's App does);
- *   - the resource dictionaries of 003 and 002 (merged in App.xaml);
+ * settings screens of xSyncSettingLib, and nothing more.
+ *   - the language strings in Application.Current.Resources, through EnqueteEdit's Language (as EnqueteEdit's App does);
+ *   - the resource dictionaries of xSyncUILib and xSyncSettingLib (merged in App.xaml);
  *   - CommonDefine's relative folders, the SettingUIStatus flags and directories, SettingUtility.PresetDirectoryPath;
  *   - a default preset, its data folders handed in as the current ones (SetPreviousDataHistorySavePath);
  *   - the default preset's aspect ratios (4:3, 16:9; the first chosen), which the library does not fill;
@@ -76,7 +76,7 @@ namespace SettingLibExample
         }
 
         /// <summary>
-        /// 言語リソースを Application.Current.Resources に設定する (001 の App.SetLanguage と同じ手順)
+        /// 言語リソースを Application.Current.Resources に設定する (EnqueteEdit の App.SetLanguage と同じ手順)
         /// </summary>
         private void SetLanguage()
         {

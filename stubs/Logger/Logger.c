@@ -1,5 +1,5 @@
 /*
- * Stand-in for the native Logger.dll that 004's Log/Logger.cs calls (cdecl):
+ * Stand-in for the native Logger.dll that the utility library's Log/Logger.cs calls (cdecl):
  *   uint Create(string path, string prefix), void Dispose(uint),
  *   int Configure(uint, string key, string param), int Write(uint, int level, string message).
  * The original library is not in the project; this is a small working replacement.

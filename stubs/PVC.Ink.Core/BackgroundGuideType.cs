@@ -1,5 +1,5 @@
 // Stand-in for the ink library's PVC.Ink.Core.BackgroundGuideType (the whiteboard background guide kinds);
-// the library itself is not available here. Only the enum that 002 uses.
+// the library itself is not available here. Only the enum that xSyncSettingLib uses.
 namespace PVC.Ink.Core
 {
     public enum BackgroundGuideType

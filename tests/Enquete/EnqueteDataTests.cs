@@ -7,7 +7,7 @@ using Xunit;
 namespace xSyncClassroom.Tests.Enquete
 {
     /// <summary>
-    /// 001 enquete editor: registering a questionnaire (the editor's OK step) and reading it back.
+    /// EnqueteEdit, the enquete editor: registering a questionnaire (the editor's OK step) and reading it back.
     /// </summary>
     public class EnqueteDataTests : IDisposable
     {

@@ -14,7 +14,7 @@ namespace xSyncClassroom.Tests.LanguageTables
     [Collection("Language static settings")]
     public class LanguageTablesTests
     {
-        // Keys the code builds at run time: 002 SettingUtility.GetErrorMessage reads
+        // Keys the code builds at run time: xSyncSettingLib's SettingUtility.GetErrorMessage reads
         // "str_SettingDialog_ErrorMsg_" + error for the errors that have no key of their own.
         private static readonly string[] RunTimeKeys =
         {
@@ -48,7 +48,7 @@ namespace xSyncClassroom.Tests.LanguageTables
         private static DirectoryInfo FindRepositoryRoot()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "001_Dorlaren")))
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "EnqueteEdit")))
             {
                 dir = dir.Parent;
             }
@@ -60,8 +60,10 @@ namespace xSyncClassroom.Tests.LanguageTables
         private static SortedSet<string> KeysTheCodeReads()
         {
             SortedSet<string> keys = new SortedSet<string>(RunTimeKeys);
-            foreach (DirectoryInfo folder in FindRepositoryRoot().GetDirectories("00*"))
+            DirectoryInfo root = FindRepositoryRoot();
+            foreach (string project in new[] { "EnqueteEdit", "xSyncSettingLib", "xSyncUILib", "QualaTo.xSyncClassroom.Common.Utility" })
             {
+                DirectoryInfo folder = new DirectoryInfo(Path.Combine(root.FullName, project));
                 foreach (FileInfo file in folder.EnumerateFiles("*", SearchOption.AllDirectories))
                 {
                     if (file.Extension != ".cs" && file.Extension != ".xaml") continue;

@@ -9,7 +9,7 @@ using Xunit;
 namespace xSyncClassroom.Tests.Languages
 {
     /// <summary>
-    /// 001 Language: default file name, built-in tables by file name, directory set-up and
+    /// EnqueteEdit's Language: default file name, built-in tables by file name, directory set-up and
     /// version update. Language's settings are static, so every case restores them.
     /// </summary>
     [Collection("Language static settings")]

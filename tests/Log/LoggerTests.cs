@@ -9,7 +9,7 @@ using Xunit;
 namespace xSyncClassroom.Tests.Log
 {
     /// <summary>
-    /// 004's Logger over the native Logger.dll (here the stand-in stubs/Logger, built beside the tests).
+    /// The utility library's Logger over the native Logger.dll (here the stand-in stubs/Logger, built beside the tests).
     /// Logger.Create looks for Logger.dll beside the entry assembly, which the test runner's domain lacks,
     /// so each case runs in a domain started from a tiny program emitted into the test output folder.
     /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace xSyncClassroom.Tests.Settings
 {
     /// <summary>
-    /// 002 settings library: what a preset's view models keep when the preset is cloned
+    /// xSyncSettingLib, the settings library: what a preset's view models keep when the preset is cloned
     /// (only the view models that load without WPF presentation assemblies).
     /// </summary>
     public class PresetCloneTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace xSyncClassroom.Tests.Settings
 {
     /// <summary>
-    /// 002 settings library: SettingUtility's preset file names, special-folder paths and input rules,
+    /// xSyncSettingLib, the settings library: SettingUtility's preset file names, special-folder paths and input rules,
     /// and SettingUIStatus's current-language checks (the parts that need no WPF presentation assemblies).
     /// </summary>
     public class SettingUtilityTests : IDisposable
