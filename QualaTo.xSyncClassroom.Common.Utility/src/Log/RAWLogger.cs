@@ -15,9 +15,9 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
     public class RAWLogger : IDisposable
     {
         // ファイルアクセス用制御オブジェクト
-        private const string OUTPUT_MUTEXT_NAME = @"CLASSROOM_CONTROL_LOG";
+        private const string OUTPUT_MUTEX_NAME = @"CLASSROOM_CONTROL_LOG";
         // ログファイルの拡張子(デフォルト)
-        private const string DEFAULT_EXTENTION_NAME = ".csv";
+        private const string DEFAULT_EXTENSION_NAME = ".csv";
 
         //-------------------------------------------------------------------------------
         // 出力用メッセージクラス
@@ -52,7 +52,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
         // 初期化フラグ
         public bool Initialized { get; private set; }
         // 破棄フラグ
-        private bool isDiposed = false;
+        private bool isDisposed = false;
         // ログファイル保存日数
         private int LogFilesDays;
 
@@ -133,7 +133,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
         public bool Initialize()
         {
             // 解放されていた場合
-            if (this.isDiposed)
+            if (this.isDisposed)
             {
                 // A disposed logger cannot be reinitialized because its wait handles have already
                 // been released.
@@ -234,7 +234,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
             //---------------------------
             // 未解放かどうかをチェックする
             //---------------------------
-            if (!this.isDiposed)
+            if (!this.isDisposed)
             {
                 // Dispose()から呼ばれた場合
                 if (disposing)
@@ -304,7 +304,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                     }
                 }
                 // 解放済みに
-                this.isDiposed = true;
+                this.isDisposed = true;
             }
         }
 
@@ -322,7 +322,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                 return;
             }
             // 解放されていた場合
-            if (this.isDiposed)
+            if (this.isDisposed)
             {
                 return;
             }
@@ -366,7 +366,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                 return;
             }
             // 解放されていた場合
-            if (this.isDiposed)
+            if (this.isDisposed)
             {
                 return;
             }
@@ -440,7 +440,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                     //------------------------
                     // ファイルの排他制御を行う
                     //------------------------
-                    using (Mutex mutex = new Mutex(false, RAWLogger.OUTPUT_MUTEXT_NAME))
+                    using (Mutex mutex = new Mutex(false, RAWLogger.OUTPUT_MUTEX_NAME))
                     {
                         // 排他制御開始
                         mutex.WaitOne();
@@ -589,14 +589,14 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
             if (this.outputName != null)
             {
                 // 拡張子を除いたファイル名
-                var extention = Path.GetExtension(outputName);
+                var extension = Path.GetExtension(outputName);
                 // Example: name "log.csv" and 1 May 2024 give "log_20240501.csv"; a name without
                 // an extension gives "log_20240501" with no extension.
-                name = Path.GetFileNameWithoutExtension(this.outputName) + "_" + dateTime.ToString("yyyyMMdd") + extention;
+                name = Path.GetFileNameWithoutExtension(this.outputName) + "_" + dateTime.ToString("yyyyMMdd") + extension;
             }
             if (name == null)
             {
-                name = dateTime.ToString("yyyyMMdd") + RAWLogger.DEFAULT_EXTENTION_NAME;
+                name = dateTime.ToString("yyyyMMdd") + RAWLogger.DEFAULT_EXTENSION_NAME;
             }
             return name;
         }
@@ -611,7 +611,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
             if (this.outputName != null)
             {
                 // 拡張子を除いたファイル名
-                var extention = Path.GetExtension(outputName);
                 name = Path.GetFileNameWithoutExtension(outputName);
             }
             return name;
@@ -638,18 +637,18 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                 }
                 var fileNameBase = this.GetFileNameBase();
                 // 拡張子
-                var extention = DEFAULT_EXTENTION_NAME;
+                var extension = DEFAULT_EXTENSION_NAME;
                 if (this.outputName != null)
                 {
                     // 出力名の拡張子
-                    extention = Path.GetExtension(outputName);
+                    extension = Path.GetExtension(outputName);
                 }
                 // ファイル検索パターン
-                var oldFilesPattern = "*" + extention;
+                var oldFilesPattern = "*" + extension;
                 // 出力フォルダから拡張子の一致するファイルを抽出
                 existFiles = Directory.GetFiles(this.outputFullPath, oldFilesPattern, SearchOption.TopDirectoryOnly);
                 // ログファイル名判定用正規表現
-                var regExp = "^" + (fileNameBase == null ? "" : System.Text.RegularExpressions.Regex.Escape(fileNameBase) + "_") + @"\d\d\d\d\d\d\d\d" + System.Text.RegularExpressions.Regex.Escape(extention) + "$";
+                var regExp = "^" + (fileNameBase == null ? "" : System.Text.RegularExpressions.Regex.Escape(fileNameBase) + "_") + @"\d\d\d\d\d\d\d\d" + System.Text.RegularExpressions.Regex.Escape(extension) + "$";
                 System.Text.RegularExpressions.Regex regex =
                     new System.Text.RegularExpressions.Regex(regExp);
                 List<string> filteredFiles = new List<string>();
@@ -675,10 +674,10 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
                 return;
             }
             // ファイルをソートする
-            var comarer = StringComparer.OrdinalIgnoreCase;
+            var comparer = StringComparer.OrdinalIgnoreCase;
             // Sorting does not affect the result, because every file is compared on its own
             // against the cutoff.
-            Array.Sort<string>(existFiles, comarer);
+            Array.Sort<string>(existFiles, comparer);
             // 消すべきファイル日時だけ取得
             var savedDate = DateTime.Today.AddDays(-this.LogFilesDays);
             var dateText = GetFileName(savedDate);
