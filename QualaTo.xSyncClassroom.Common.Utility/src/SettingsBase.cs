@@ -174,10 +174,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 obj = (T)GetSerializer().Deserialize(fs);
-                if (obj != null)
-                {
-                    string fileName = System.IO.Path.GetFileName(filePath);
-                }
             }
             LoadedProc(obj, filePath);
             return obj;

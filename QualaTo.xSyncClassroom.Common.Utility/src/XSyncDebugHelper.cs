@@ -17,7 +17,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         [Conditional("DEBUG")]
         public static void WriteLine(string format, params object[] para)
         {
-            MethodBase mBase = (new StackFrame(1)).GetMethod();
         }
 
         /// <summary>
@@ -26,7 +25,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         [Conditional("DEBUG")]
         public static void WriteLineMethod()
         {
-            MethodBase mBase = (new StackFrame(1)).GetMethod();
         }
 
         /// <summary>
@@ -35,7 +33,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         [Conditional("DEBUG")]
         public static void WriteStackTrace()
         {
-            var stackTrace = new StackTrace(1);
         }
 
         /// <summary>

@@ -72,9 +72,7 @@ namespace QualaTo.xSyncClassroom.Common.Utility.Log
         public static Logger CreateNewLogger()
         {
             // ロガーインスタンス作成
-            Logger logger = new Logger();
-
-            return logger;
+            return new Logger();
         }
 
 
