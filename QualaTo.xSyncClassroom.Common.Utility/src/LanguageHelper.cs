@@ -56,7 +56,6 @@ namespace QualaTo.xSyncClassroom.Common.Utility
             try
             {
                 if (string.IsNullOrEmpty(CurrentLangage)) return false;
-                string[] tmp;
                 // 言語ファイル名から判定
                 string fileName = CurrentLangage;
                 if (fileName.EndsWith(EXT_LANG))
@@ -64,10 +63,10 @@ namespace QualaTo.xSyncClassroom.Common.Utility
                     fileName = Path.GetFileNameWithoutExtension(fileName);
                 }
                 // Language名からの判定
-                tmp = fileName?.Split(' ');
-                if(tmp==null || tmp.Length == 0) return false;
+                string[] nameParts = fileName?.Split(' ');
+                if(nameParts==null || nameParts.Length == 0) return false;
                 // 言語部分が指定した物か
-                if (string.Compare(tmp[0], locale, true) == 0)
+                if (string.Compare(nameParts[0], locale, true) == 0)
                 {
                     return true;
                 }

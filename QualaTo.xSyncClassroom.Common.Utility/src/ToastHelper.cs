@@ -11,19 +11,19 @@ namespace QualaTo.xSyncClassroom.Common.Utility
         public static void ShowToast(string appName, string title, string message, string iconPath)
         {
             // テンプレートを取得
-            XmlDocument templateContnet = ToastNotificationManager.GetTemplateContent(ToastTemplateType.ToastImageAndText02);
+            XmlDocument templateContent = ToastNotificationManager.GetTemplateContent(ToastTemplateType.ToastImageAndText02);
             // テキストノードの取得
-            var textNodes = templateContnet.GetElementsByTagName("text");
+            var textNodes = templateContent.GetElementsByTagName("text");
             // タイトル表示をセット
-            textNodes[0].AppendChild(templateContnet.CreateTextNode(title));
+            textNodes[0].AppendChild(templateContent.CreateTextNode(title));
             // メッセージをセット
-            textNodes[1].AppendChild(templateContnet.CreateTextNode(message));
+            textNodes[1].AppendChild(templateContent.CreateTextNode(message));
             // アイコン情報をセット
-            templateContnet.GetElementsByTagName("image")[0].Attributes[1].NodeValue = iconPath;
+            templateContent.GetElementsByTagName("image")[0].Attributes[1].NodeValue = iconPath;
             try
             {
                 // トーストを表示オブジェクトに指定したテンプレートをセットする
-                var toast = new ToastNotification(templateContnet);
+                var toast = new ToastNotification(templateContent);
                 // トーストを表示
                 ToastNotificationManager.CreateToastNotifier(appName).Show(toast);
             }
