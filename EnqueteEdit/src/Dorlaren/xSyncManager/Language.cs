@@ -67,23 +67,23 @@ namespace Dorlaren.xSyncManager
             bool isExists = base.InitializeDirectory(dirPath, initDefault, isEveryone);
 
             // JAデフォルト言語環境ファイル
-            string DEFAULT_JP_FILEPATH = System.IO.Path.Combine(dirPath, LanguageHelper.DEFAULT_JP_FILENAME);
+            string defaultJPFilePath = System.IO.Path.Combine(dirPath, LanguageHelper.DEFAULT_JP_FILENAME);
 
             // JAデフォルト言語環境ファイルがない場合は自動作成
-            if (!System.IO.File.Exists(DEFAULT_JP_FILEPATH) && Language.UseJapanese)
+            if (!System.IO.File.Exists(defaultJPFilePath) && Language.UseJapanese)
             {
                 LanguageModel model = GetDefualt(LanguageHelper.DEFAULT_JP_FILENAME);
-                base.Save(DEFAULT_JP_FILEPATH, model);
+                base.Save(defaultJPFilePath, model);
             }
 
             // ENデフォルト言語環境ファイル
-            string DEFAULT_EN_FILEPATH = System.IO.Path.Combine(dirPath, LanguageHelper.DEFAULT_EN_FILENAME);
+            string defaultENFilePath = System.IO.Path.Combine(dirPath, LanguageHelper.DEFAULT_EN_FILENAME);
 
             // ENデフォルト言語環境ファイルがない場合は自動作成
-            if (!System.IO.File.Exists(DEFAULT_EN_FILEPATH) && Language.UseEnglish)
+            if (!System.IO.File.Exists(defaultENFilePath) && Language.UseEnglish)
             {
                 LanguageModel model = GetDefualt(LanguageHelper.DEFAULT_EN_FILENAME);
-                base.Save(DEFAULT_EN_FILEPATH, model);
+                base.Save(defaultENFilePath, model);
             }
             return isExists;
         }
