@@ -82,7 +82,7 @@ namespace Dorlaren.xSyncUILib.UI
             //
             // 待機メッセージの表示切り替え
             //
-            stanbyCanvas.Visibility = Visibility.Visible;
+            standbyCanvas.Visibility = Visibility.Visible;
         }
 
 
@@ -121,7 +121,7 @@ namespace Dorlaren.xSyncUILib.UI
             //
             // 選択範囲の削除
             //
-            stanbyCanvas.Visibility = Visibility.Collapsed;
+            standbyCanvas.Visibility = Visibility.Collapsed;
 
             //
             // マウスでドラッグした座標を取得
@@ -279,7 +279,7 @@ namespace Dorlaren.xSyncUILib.UI
             //
             // 選択範囲の削除
             //
-            stanbyCanvas.Visibility = Visibility.Collapsed;
+            standbyCanvas.Visibility = Visibility.Collapsed;
 
             //
             // タッチでドラッグした座標を取得
@@ -459,7 +459,7 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         public void SetTextClipView(string text)
         {
-            stanbyCanvasText.Text = text;
+            standbyCanvasText.Text = text;
         }
 
         /// <summary>
@@ -467,7 +467,7 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         public void CollapsedImage()
         {
-            stanbyCanvasImage.Visibility = Visibility.Collapsed;
+            standbyCanvasImage.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace Dorlaren.xSyncUILib.UI
 
         private void Dialog_Activated(object sender, EventArgs e)
         {
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Dorlaren.xSyncUILib.UI
         {
             KeyboardHelper.ShowSoftwareKeyboard();
 
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace Dorlaren.xSyncUILib.UI
         /// keyboard focus is set only if that element is a text box. A focused button, for example,
         /// is left alone.
         /// </summary>
-        private void ResetKeyboardForcus()
+        private void ResetKeyboardFocus()
         {
             TextBoxBase onScreenKeyBoard = FocusManager.GetFocusedElement(this) as TextBoxBase;
             if (onScreenKeyBoard == null)
@@ -227,14 +227,14 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         public static bool ShowDialog(CommonInputDialogViewModel viewModel)
         {
-            Window activWindow = WPFHelper.GetActivWindow();
+            Window activeWindow = WPFHelper.GetActivWindow();
 
             CommonInputDialog input = new CommonInputDialog();
             input.DataContext = viewModel;
-            input.Owner = activWindow;
-            if (activWindow != null)
+            input.Owner = activeWindow;
+            if (activeWindow != null)
             {
-                input.Topmost = activWindow.Topmost;
+                input.Topmost = activeWindow.Topmost;
             }
             input.ShowDialog();
 

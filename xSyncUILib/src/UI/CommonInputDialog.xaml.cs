@@ -381,7 +381,7 @@ namespace Dorlaren.xSyncUILib.UI
 
         private void Dialog_Activated(object sender, EventArgs e)
         {
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         private void Dialog_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -419,7 +419,7 @@ namespace Dorlaren.xSyncUILib.UI
             // afterwards.
             KeyboardHelper.ShowSoftwareKeyboard();
 
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
@@ -453,7 +453,7 @@ namespace Dorlaren.xSyncUILib.UI
             this.HideProc();
         }
 
-        private void ResetKeyboardForcus()
+        private void ResetKeyboardFocus()
         {
             // Setting にて誤って Slider にフォーカスが移った状態でダイアログを閉じたとき、Cancel ボタンにフォーカスを移すため、先頭にフォーカスを移動させる
             var tb = FocusManager.GetFocusedElement(this) as TextBoxBase;

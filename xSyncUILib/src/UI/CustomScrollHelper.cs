@@ -160,10 +160,10 @@ namespace Dorlaren.xSyncUILib.UI
             // スクロール表示範囲のサイズ
             double viewSize = pnlScroll.ActualHeight;
             // スクロールコンテンツのサイズ
-            var cotentSize = WPFHelper.GetSizeWithMargin(pnlContent);
+            var contentSize = WPFHelper.GetSizeWithMargin(pnlContent);
 
             double min = 0;
-            double max = cotentSize.Height - viewSize;
+            double max = contentSize.Height - viewSize;
             // When the content fits inside the view, drag and wheel do nothing and the current
             // offset is left as it is.
             if (max <= 0) { return; }
