@@ -68,8 +68,8 @@ namespace Dorlaren.xSyncUILib.Animation
 				adj = h;
 			}
 
-			double kakuitsu = 1.0 * Math.Sqrt(3) * adj;
-			this.Cam.Position = new Point3D( 0, 0, kakuitsu );
+			double cameraDistance = 1.0 * Math.Sqrt(3) * adj;
+			this.Cam.Position = new Point3D( 0, 0, cameraDistance );
 			this.Cam.FieldOfView = 60;
 		}
 

@@ -92,12 +92,12 @@ namespace Dorlaren.xSyncUILib.Behaviors
                 this.isTouched = true;
                 this.touchDeviceId = e.TouchDevice.Id;
 
-                FrameworkElement e1 = this.AssociatedObject.Parent as FrameworkElement;
-                if (e1 != null)
+                FrameworkElement parent = this.AssociatedObject.Parent as FrameworkElement;
+                if (parent != null)
                 {
                     // Taken relative to the parent rather than the button, so that both the start
                     // and later points share one frame and the distance stays meaningful.
-                    this.touchDownVector = new Vector(e.TouchDevice.GetTouchPoint(e1).Position.X, e.TouchDevice.GetTouchPoint(e1).Position.Y);
+                    this.touchDownVector = new Vector(e.TouchDevice.GetTouchPoint(parent).Position.X, e.TouchDevice.GetTouchPoint(parent).Position.Y);
                 }
             }
         }
@@ -107,10 +107,10 @@ namespace Dorlaren.xSyncUILib.Behaviors
             if (this.isTouched && this.touchDeviceId == e.TouchDevice.Id)
             {
                 // タッチを開始したタッチデバイスのみを検知する
-                FrameworkElement e1 = this.AssociatedObject.Parent as FrameworkElement;
-                if (e1 != null)
+                FrameworkElement parent = this.AssociatedObject.Parent as FrameworkElement;
+                if (parent != null)
                 {
-                    Vector p = new Vector(e.GetTouchPoint(e1).Position.X, e.TouchDevice.GetTouchPoint(e1).Position.Y);
+                    Vector p = new Vector(e.GetTouchPoint(parent).Position.X, e.TouchDevice.GetTouchPoint(parent).Position.Y);
                     p = p - touchDownVector;
                     // For example, with ReleaseRange 10, a finger that starts at (0,0) and moves
                     // to (6,8) has moved exactly 10 and does not fire, while (6,9) does.
@@ -157,10 +157,10 @@ namespace Dorlaren.xSyncUILib.Behaviors
             if (!this.isMouseDown)
             {
                 this.isMouseDown = true;
-                FrameworkElement e1 = this.AssociatedObject.Parent as FrameworkElement;
-                if (e1 != null)
+                FrameworkElement parent = this.AssociatedObject.Parent as FrameworkElement;
+                if (parent != null)
                 {
-                    this.mouseDownVector = new Vector(e.GetPosition(e1).X, e.GetPosition(e1).Y);
+                    this.mouseDownVector = new Vector(e.GetPosition(parent).X, e.GetPosition(parent).Y);
                 }
 
             }
@@ -170,10 +170,10 @@ namespace Dorlaren.xSyncUILib.Behaviors
         {
             if (isMouseDown)
             {
-                FrameworkElement e1 = this.AssociatedObject.Parent as FrameworkElement;
-                if (e1 != null)
+                FrameworkElement parent = this.AssociatedObject.Parent as FrameworkElement;
+                if (parent != null)
                 {
-                    Vector p = new Vector(e.GetPosition(e1).X, e.GetPosition(e1).Y);
+                    Vector p = new Vector(e.GetPosition(parent).X, e.GetPosition(parent).Y);
                     p = p - mouseDownVector;
                     if (p.Length > this.ReleaseRange)
                     {

@@ -179,16 +179,16 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         private void ResetKeyboardFocus()
         {
-            TextBoxBase onScreenKeyBoard = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (onScreenKeyBoard == null)
+            TextBoxBase focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox == null)
             {
                 this.MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
             }
 
-            onScreenKeyBoard = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (onScreenKeyBoard != null)
+            focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox != null)
             {
-                Keyboard.Focus(onScreenKeyBoard);
+                Keyboard.Focus(focusedTextBox);
             }
         }
 
@@ -203,11 +203,11 @@ namespace Dorlaren.xSyncUILib.UI
             {
                 var focusedElement = FocusManager.GetFocusedElement(this);
 
-                var desItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase) as CommonInputDialogItemText;
+                var focusedItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase) as CommonInputDialogItemText;
 
                 if (itemsPanel.Children.Count > 0)
                 {
-                    if (itemsPanel.Children.IndexOf(desItemText) == (itemsPanel.Children.Count - 1))
+                    if (itemsPanel.Children.IndexOf(focusedItemText) == (itemsPanel.Children.Count - 1))
                     {
                         this.OnOk();
                         return;

@@ -88,10 +88,10 @@ namespace Dorlaren.xSyncUILib.UI
             //上下にスライドされていた場合は選択を解除する
             if (isTap && downPoint.ContainsKey(e.TouchDevice.Id) == true)
             {
-                Point p = downPoint[e.TouchDevice.Id];
-                Point p1 = GetTouchPoint(e.TouchDevice);
+                Point startPoint = downPoint[e.TouchDevice.Id];
+                Point currentPoint = GetTouchPoint(e.TouchDevice);
 
-                if (CalculateHelper.CalculateDistance(p, p1) > 20)
+                if (CalculateHelper.CalculateDistance(startPoint, currentPoint) > 20)
                 {
                     isTap = false;
                 }

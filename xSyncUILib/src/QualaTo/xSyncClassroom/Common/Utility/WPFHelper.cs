@@ -158,10 +158,10 @@ namespace QualaTo.xSyncClassroom.Common.Utility
                 }
 
                 // 再帰呼び出し
-                T childOfChild = FindLogicalParent<T>(parent);
-                if (childOfChild != null)
+                T ancestor = FindLogicalParent<T>(parent);
+                if (ancestor != null)
                 {
-                    return childOfChild;
+                    return ancestor;
                 }
             }
 
