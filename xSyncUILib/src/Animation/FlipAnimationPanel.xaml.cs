@@ -46,7 +46,7 @@ namespace Dorlaren.xSyncUILib.Animation
 			double w = Width / Height;   // w / 1.0
 			double h = Height / Width;   // get upside down
 
-			double adj = 1.0;
+			double adj;
 			if(Width > Height)
 			{
 				var pos = new Point3DCollection();

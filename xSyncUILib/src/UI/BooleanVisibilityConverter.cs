@@ -25,8 +25,7 @@ namespace Dorlaren.xSyncUILib.UI
 			// Check to see if the value passed in is a valid Boolean.
 			if (parameter != null)
 			{
-				bool result = false;
-				result = System.Convert.ToBoolean(parameter.ToString());
+				bool result = System.Convert.ToBoolean(parameter.ToString());
 
 				if (System.Convert.ToBoolean(value.ToString()) == result)
 				{

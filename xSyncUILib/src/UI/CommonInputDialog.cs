@@ -201,9 +201,7 @@ namespace Dorlaren.xSyncUILib.UI
         {
             if (e.Key == Key.Return)
             {
-                var focusedElement = FocusManager.GetFocusedElement(this);
-
-                var focusedItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase) as CommonInputDialogItemText;
+                var focusedItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase);
 
                 if (itemsPanel.Children.Count > 0)
                 {

@@ -125,12 +125,10 @@ namespace Dorlaren.xSyncUILib.UI
 
             // Setting DataContext to this item lets the combo's bindings write SelectedItem
             // straight back here.
-            CommonInputDialogItemCombo Result = new CommonInputDialogItemCombo()
+            return new CommonInputDialogItemCombo()
             {
                 DataContext = this,
             };
-
-            return Result;
         }
 
         /// <summary>

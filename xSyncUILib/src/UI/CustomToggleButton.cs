@@ -46,7 +46,7 @@ namespace Dorlaren.xSyncUILib.UI
             e.Handled = true;           
             if (IsPressed == false)
             {
-                IsPressed = true; ;
+                IsPressed = true;
             }
             //Re-raising the event.
             base.OnTouchDown(e);
