@@ -46,7 +46,7 @@ namespace Dorlaren.xSyncUILib.Animation
 			double w = Width / Height;   // w / 1.0
 			double h = Height / Width;   // get upside down
 
-			double adj = 1.0;
+			double adj;
 			if(Width > Height)
 			{
 				var pos = new Point3DCollection();
@@ -68,8 +68,8 @@ namespace Dorlaren.xSyncUILib.Animation
 				adj = h;
 			}
 
-			double kakuitsu = 1.0 * Math.Sqrt(3) * adj;
-			this.Cam.Position = new Point3D( 0, 0, kakuitsu );
+			double cameraDistance = 1.0 * Math.Sqrt(3) * adj;
+			this.Cam.Position = new Point3D( 0, 0, cameraDistance );
 			this.Cam.FieldOfView = 60;
 		}
 

@@ -99,7 +99,7 @@ namespace Dorlaren.xSyncUILib.UI
 
         private void Dialog_Activated(object sender, EventArgs e)
         {
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Dorlaren.xSyncUILib.UI
         {
             KeyboardHelper.ShowSoftwareKeyboard();
 
-            this.ResetKeyboardForcus();
+            this.ResetKeyboardFocus();
         }
 
         /// <summary>
@@ -177,18 +177,18 @@ namespace Dorlaren.xSyncUILib.UI
         /// keyboard focus is set only if that element is a text box. A focused button, for example,
         /// is left alone.
         /// </summary>
-        private void ResetKeyboardForcus()
+        private void ResetKeyboardFocus()
         {
-            TextBoxBase onScreenKeyBoard = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (onScreenKeyBoard == null)
+            TextBoxBase focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox == null)
             {
                 this.MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
             }
 
-            onScreenKeyBoard = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (onScreenKeyBoard != null)
+            focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox != null)
             {
-                Keyboard.Focus(onScreenKeyBoard);
+                Keyboard.Focus(focusedTextBox);
             }
         }
 
@@ -201,13 +201,11 @@ namespace Dorlaren.xSyncUILib.UI
         {
             if (e.Key == Key.Return)
             {
-                var focusedElement = FocusManager.GetFocusedElement(this);
-
-                var desItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase) as CommonInputDialogItemText;
+                var focusedItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase);
 
                 if (itemsPanel.Children.Count > 0)
                 {
-                    if (itemsPanel.Children.IndexOf(desItemText) == (itemsPanel.Children.Count - 1))
+                    if (itemsPanel.Children.IndexOf(focusedItemText) == (itemsPanel.Children.Count - 1))
                     {
                         this.OnOk();
                         return;
@@ -227,14 +225,14 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         public static bool ShowDialog(CommonInputDialogViewModel viewModel)
         {
-            Window activWindow = WPFHelper.GetActivWindow();
+            Window activeWindow = WPFHelper.GetActivWindow();
 
             CommonInputDialog input = new CommonInputDialog();
             input.DataContext = viewModel;
-            input.Owner = activWindow;
-            if (activWindow != null)
+            input.Owner = activeWindow;
+            if (activeWindow != null)
             {
-                input.Topmost = activWindow.Topmost;
+                input.Topmost = activeWindow.Topmost;
             }
             input.ShowDialog();
 
