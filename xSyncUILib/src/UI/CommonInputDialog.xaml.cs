@@ -1,380 +1,100 @@
+using Microsoft.Win32;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Threading;
+using QualaTo.xSyncClassroom.Common.Utility;
+using Dorlaren.xSyncUILib.Utility;
+
 namespace Dorlaren.xSyncUILib.UI
 {
-    using Dorlaren.xSyncUILib.Utility;
-    using QualaTo.xSyncClassroom.Common.Utility;
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Controls.Primitives;
-    using System.Windows.Input;
-    using System.Windows.Media.Imaging;
-
     /// <summary>
-    /// InputDialog が持つ個々のアイテム情報クラス
+    /// CommonInputDialog.xaml の相互作用ロジック
     /// </summary>
-    public class CommonInputDialogItemDataBase : ViewModelBase
+    public partial class CommonInputDialog : DialogWindowBase
     {
         /// <summary>
-        /// 項目で表示する文字列です。
+        /// Default gap of 20 between stacked fields; changing it later reapplies the top margin to
+        /// every field except the first.
         /// </summary>
-        private string _Title;
+        public static readonly DependencyProperty ItemMarginProperty
+            = DependencyProperty.Register("ItemMargin", typeof(double), typeof(CommonInputDialog)
+            ,new PropertyMetadata(20.0,OnItemMarginChanged));
+
         /// <summary>
-        /// Shown by the item's TextBlock through the Title binding when the item's control is the
-        /// combo.
+        /// 間のマージン
         /// </summary>
-        public string Title
+        public double ItemMargin
         {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                SetProperty(ref this._Title, value);
-            }
+            get { return (double)this.GetValue(ItemMarginProperty); }
+            set { this.SetValue(ItemMarginProperty, value); }
         }
 
         /// <summary>
-        /// 入力が必須かどうか
+        /// Assumes every child of itemsPanel is a FrameworkElement. The first child keeps its
+        /// margin so the list starts flush under the close button.
         /// </summary>
-        private bool _IsRequiredField;
-        /// <summary>
-        /// Items treat this flag as they choose; the combo item fails validation only when it is
-        /// set and nothing is selected.
-        /// </summary>
-        public bool IsRequiredField
+        private static void OnItemMarginChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            get
+            CommonInputDialog input = d as CommonInputDialog;
+
+            for (int i = 0; i < input.itemsPanel.Children.Count; i++)
             {
-                return this._IsRequiredField;
-            }
-            set
-            {
-                SetProperty(ref this._IsRequiredField, value);
+                if (i == 0) continue;
+
+                (input.itemsPanel.Children[i] as FrameworkElement).Margin = new Thickness(0, (double)e.NewValue, 0, 0);
             }
         }
 
+        #region Constractor
         /// <summary>
-        /// 自身をコントロールの UI 実装して返します。
+        /// Handlers are wired before the view model is assigned, so the DataContextChanged that
+        /// ShowDialog triggers builds the fields.
         /// </summary>
-        internal virtual FrameworkElement CreateControl()
+        public CommonInputDialog()
         {
-            // The base item has no UI of its own, so derived items must override this to be
-            // displayed.
-            return null;
-        }
+            InitializeComponent();
 
-        /// <summary>
-        /// ダイアログの OK ボタンを活性化するにはこのアイテムが入力バリデーションも満たしていないといけないかどうか
-        /// </summary>
-        internal virtual bool OnInputValied()
-        {
-            // The base item never blocks OK; derived items narrow this by starting from the base
-            // result.
-            return true;
-        }
-    }
-
-    /// <summary>
-    /// InputDialog が持つ個々のアイテム情報クラス
-    /// </summary>
-    public class CommonInputDialogItemComboData : CommonInputDialogItemDataBase
-    {
-        /// <summary>
-        /// combo が表示するアイテム群
-        /// </summary>
-        private List<ItemsSourceViewModel> _Items;
-        public List<ItemsSourceViewModel> Items
-        {
-            get
-            {
-                return this._Items;
-            }
-            set
-            {
-                SetProperty(ref this._Items, value);
-            }
-        }
-
-        /// <summary>
-        /// 現在データアイテムとして選択しているもの
-        /// </summary>
-        private ItemsSourceViewModel _SelectedItem;
-        public ItemsSourceViewModel SelectedItem
-        {
-            get
-            {
-                return this._SelectedItem;
-            }
-            set
-            {
-                SetProperty(ref this._SelectedItem, value);
-            }
-        }
-
-        /// <summary>
-        /// コントロールの UI 実装を作成して返します。
-        /// </summary>
-        internal override FrameworkElement CreateControl()
-        {
-            // The base result is always null and is discarded; the call only keeps the override
-            // chain intact.
-            base.CreateControl();
-
-            // Setting DataContext to this item lets the combo's bindings write SelectedItem
-            // straight back here.
-            return new CommonInputDialogItemCombo()
-            {
-                DataContext = this,
-            };
-        }
-
-        /// <summary>
-        /// ダイアログの OK ボタンを活性化するにはこのアイテムが入力バリデーションも満たしていないといけないかどうか
-        /// </summary>
-        internal override bool OnInputValied()
-        {
-            // Starts from the base result so a future base rule still applies before the required
-            // check.
-            var Result = base.OnInputValied();
-
-            // An empty Items list with a required field leaves SelectedItem null, so OK stays
-            // disabled.
-            if (this.IsRequiredField && this.SelectedItem == null)
-            {
-                Result = false;
-            }
-
-            return Result;
-        }
-    }
-
-    /// <summary>
-    /// テキスト入力ダイアログの ViewModel
-    /// </summary>
-    public class CommonTextInputDialogViewModel : ViewModelBase
-    {
-        /// <summary>
-        /// ダイアログのタイトル文字列
-        /// </summary>
-        private string _Title;
-        public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                SetProperty(ref this._Title, value);
-            }
-        }
-
-        /// <summary>
-        /// ダイアログのメッセージ文字列
-        /// </summary>
-        private string _Message;
-        public string Message
-        {
-            get
-            {
-                return this._Message;
-            }
-            set
-            {
-                SetProperty(ref this._Message, value);
-            }
-        }
-
-        /// <summary>
-        /// 入力されたテキスト
-        /// </summary>
-        private string _Text;
-        public string Text
-        {
-            get
-            {
-                return this._Text;
-            }
-            set
-            {
-                // The dialog listens for changes to this property to run validation on each
-                // keystroke, because the text box binding updates on PropertyChanged.
-                SetProperty(ref this._Text, value);
-            }
-        }
-
-        /// <summary>
-        /// プレイスホルダとして表示する文字列
-        /// </summary>
-        private string _PlaceHolder;
-        public string PlaceHolder
-        {
-            get
-            {
-                return this._PlaceHolder;
-            }
-            set
-            {
-                SetProperty(ref this._PlaceHolder, value);
-            }
-        }
-
-        /// <summary>
-        /// 最大文字数
-        /// </summary>
-        private int _MaxLength;
-        /// <summary>
-        /// Stored for binding only; nothing shown applies it to the text box.
-        /// </summary>
-        public int MaxLength
-        {
-            get
-            {
-                return this._MaxLength;
-            }
-            set
-            {
-                SetProperty(ref this._MaxLength, value);
-            }
-        }
-
-        /// <summary>
-        /// OK ボタンを活性化するかどうか
-        /// </summary>
-        private bool _IsOKEnabled;
-        public bool IsOKEnabled
-        {
-            get
-            {
-                return this._IsOKEnabled;
-            }
-
-            set
-            {
-                SetProperty(ref this._IsOKEnabled, value);
-            }
-        }
-
-        /// <summary>
-        /// Only null or empty text disables OK; whitespace-only text counts as entered.
-        /// </summary>
-        public void OnInputValied()
-        {
-            bool IsInputed = true;
-
-            if (String.IsNullOrEmpty(this.Text))
-            {
-                IsInputed = false;
-            }
-
-            this.IsOKEnabled = IsInputed;
-        }
-    }
-
-    /// <summary>
-    /// Validation is an AND over all items, and an empty Items list always enables OK.
-    /// </summary>
-    public class CommonInputDialogViewModel : ViewModelBase
-    {
-        /// <summary>
-        /// ダイアログのアイコン画像
-        /// </summary>
-        public BitmapSource Icon { get; set; }
-
-        /// <summary>
-        /// ダイアログのタイトル文字列
-        /// </summary>
-        private string _Title;
-        public string Title
-        {
-            get
-            {
-                return this._Title;
-            }
-            set
-            {
-                SetProperty(ref this._Title, value);
-            }
-        }
-
-        /// <summary>
-        /// OK ボタンを活性化するかどうか
-        /// </summary>
-        private bool _IsOKEnabled;
-        public bool IsOKEnabled
-        {
-            get
-            {
-                return this._IsOKEnabled;
-            }
-
-            set
-            {
-                SetProperty(ref this._IsOKEnabled, value);
-            }
-        }
-
-        /// <summary>
-        /// ダイアログが持つ個々のアイテム情報
-        /// </summary>
-        public List<CommonInputDialogItemDataBase> Items { get; set; }
-
-
-        public CommonInputDialogViewModel()
-        {
-            // Starts empty, never null, so OnInputValied can iterate without a null check.
-            this.Items = new List<CommonInputDialogItemDataBase>();
-        }
-
-        /// <summary>
-        /// 入力値チェックを行い、問題ない場合は OK ボタンを活性化させる
-        /// </summary>
-        internal void OnInputValied()
-        {
-            // このダイアログが持っている入力値を一つづつ検証して、どれか一つでも不正なら OK ボタンを不活性に保つ
-            bool Valid = true;
-
-            foreach (var item in this.Items)
-            {
-                // Stops at the first invalid item; later items are not evaluated once OK is known
-                // to be disabled.
-                if (!item.OnInputValied())
-                {
-                    Valid = false;
-                    break;
-                }
-            }
-
-            this.IsOKEnabled = Valid;
-        }
-    }
-
-    /// <summary>
-    /// CommonTextInputDialog.xaml の相互作用ロジック
-    /// </summary>
-    public partial class CommonTextInputDialog : DialogWindowBase
-    {
-        public CommonTextInputDialog()
-        {
-            this.InitializeComponent();
-
-            // Focus is reset on every activation, so returning to the dialog puts the caret back
-            // in the text box.
             this.Activated += this.Dialog_Activated;
-            // Validation is wired when the view model arrives, not in the constructor, because
-            // DataContext is set after construction.
             this.DataContextChanged += this.Dialog_DataContextChanged;
+            this.KeyDown += this.CommonInputDialog_KeyDown;
         }
 
-        /// <summary>
-        /// Left empty so the base class's scaling has no effect on this dialog.
-        /// </summary>
+        #endregion
+
         protected override void UpdateScale()
         {
+        }
 
+        #region Event
+        /// <summary>
+        /// Builds one control per item in Items order and subscribes to each item's changes.
+        /// Nothing is removed or unsubscribed, so assigning a second view model appends its fields
+        /// after the first set.
+        /// </summary>
+        private void Dialog_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            CommonInputDialogViewModel model = e.NewValue as CommonInputDialogViewModel;
+            if (model != null)
+            {
+                foreach (var item in model.Items)
+                {
+                    item.PropertyChanged += ItemData_PropertyChanged;
+
+                    FrameworkElement control = item.CreateControl();
+                    control.Margin = new Thickness(0, ItemMargin, 0, 0);
+
+                    itemsPanel.Children.Add(control);
+                }
+
+                // Runs validation once after all fields exist so the OK state reflects the initial
+                // values before any typing.
+                model.OnInputValied();
+            }
         }
 
         private void Dialog_Activated(object sender, EventArgs e)
@@ -382,47 +102,59 @@ namespace Dorlaren.xSyncUILib.UI
             this.ResetKeyboardFocus();
         }
 
-        private void Dialog_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        /// <summary>
+        /// Only a change to Text re-runs validation; PlaceHolder or MaxLength changes are ignored.
+        /// The property name comes from the expression, so renaming Text keeps this comparison in
+        /// step.
+        /// </summary>
+        private void ItemData_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            var viewModel = e.NewValue as CommonTextInputDialogViewModel;
-            if (viewModel != null)
-            {
-                // The handler is added to each new view model and never removed, so replacing
-                // DataContext keeps the old one subscribed.
-                viewModel.PropertyChanged += this.ViewModel_PropertyChanged;
+            CommonInputDialogItemTextData itemData = sender as CommonInputDialogItemTextData;
 
-                // Runs once immediately so OK reflects text that was already in the view model
-                // before any typing.
-                viewModel.OnInputValied();
+            string name = CSharpHelper.GetName(() => itemData.Text);
+
+            if (name == e.PropertyName)
+            {
+                (this.DataContext as CommonInputDialogViewModel)?.OnInputValied();
             }
         }
+        #endregion
 
-        private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        #region OkCancel
+        /// <summary>
+        /// Enter also routes here, so the button's enabled state is the single gate: a disabled OK
+        /// ignores Enter as well as clicks.
+        /// </summary>
+        private void OnOk()
         {
-            var viewModel = sender as CommonTextInputDialogViewModel;
-
-            // Compares against the property name taken from an expression, so renaming Text keeps
-            // this check in step.
-            if (CSharpHelper.GetName(() => viewModel.Text) == e.PropertyName)
+            if (!this.btnOk.IsEnabled)
             {
-                (this.DataContext as CommonTextInputDialogViewModel)?.OnInputValied();
+                return;
             }
+
+            this.DialogResult = true;
+
+            this.HideProc();
         }
 
-        #region 各種ハンドラ/関数
-
-        private void btnKeyboard_Click(object sender, RoutedEventArgs e)
+        private void OnCancel()
         {
-            // The software keyboard takes focus away, so focus is pushed back to the text box
-            // afterwards.
-            KeyboardHelper.ShowSoftwareKeyboard();
+            this.DialogResult = false;
 
-            this.ResetKeyboardFocus();
+            this.HideProc();
+
         }
+        #endregion
 
+        #region control event
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
             this.OnOk();
+        }
+
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            this.OnCancel();
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
@@ -430,77 +162,86 @@ namespace Dorlaren.xSyncUILib.UI
             this.OnCancel();
         }
 
-        private void OnOk()
+        /// <summary>
+        /// Focus is restored after the software keyboard opens so typing lands in a field.
+        /// </summary>
+        private void btnKeyboard_Click(object sender, RoutedEventArgs e)
         {
-            // Guards callers that reach OnOk without the button, so an empty input can never close
-            // with true.
-            if (!this.btnOk.IsEnabled)
-            {
-                return;
-            }
+            KeyboardHelper.ShowSoftwareKeyboard();
 
-            this.DialogResult = true;
-            // Closing is delegated to HideProc after DialogResult is set, so ShowDialog's caller
-            // reads the final result.
-            this.HideProc();
+            this.ResetKeyboardFocus();
         }
 
-        private void OnCancel()
-        {
-            this.DialogResult = false;
-            this.HideProc();
-        }
-
+        /// <summary>
+        /// If nothing that takes text has focus, focus moves to the first focusable element, then
+        /// keyboard focus is set only if that element is a text box. A focused button, for example,
+        /// is left alone.
+        /// </summary>
         private void ResetKeyboardFocus()
         {
-            // Setting にて誤って Slider にフォーカスが移った状態でダイアログを閉じたとき、Cancel ボタンにフォーカスを移すため、先頭にフォーカスを移動させる
-            var tb = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (tb == null)
+            TextBoxBase focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox == null)
             {
-                // Moving to the first focusable element keeps focus off controls elsewhere such as
-                // a slider.
                 this.MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
             }
 
-            // 先頭に移した後でも取れていなかったら、TextBox に対し無理やりフォーカスを当てる
-            tb = FocusManager.GetFocusedElement(this) as TextBoxBase;
-            if (tb != null)
+            focusedTextBox = FocusManager.GetFocusedElement(this) as TextBoxBase;
+            if (focusedTextBox != null)
             {
-                // Keyboard.Focus gives the box keyboard focus and the caret, not just logical
-                // focus within the window.
-                Keyboard.Focus(tb);
+                Keyboard.Focus(focusedTextBox);
             }
         }
-
-        #endregion
 
         /// <summary>
-        /// 別ウィンドウとして新規表示を行います。
-        /// 表示の仕方としては ShowDialog を使用し、OK 時は true、Cancel 時は false が設定されます。
+        /// Enter in the last field confirms; anywhere else it moves focus to the next element.
+        /// IndexOf gives -1 when focus is not inside a field, so that case never confirms and just
+        /// moves on.
         /// </summary>
-        public static bool ShowDialog(CommonTextInputDialogViewModel viewModel)
+        private void CommonInputDialog_KeyDown(object sender, KeyEventArgs e)
         {
-            // The owner may be null when no window is active; Topmost is then left at its default.
-            var window = WPFHelper.GetActivWindow();
-
-            var dialog = new CommonTextInputDialog();
-            dialog.DataContext = viewModel;
-            dialog.Owner = window;
-            if (window != null)
+            if (e.Key == Key.Return)
             {
-                // Copying Topmost keeps the dialog above an owner that is itself topmost.
-                dialog.Topmost = window.Topmost;
+                var focusedItemText = WPFHelper.FindLogicalParent<CommonInputDialogItemText>(FocusManager.GetFocusedElement(this) as TextBoxBase);
+
+                if (itemsPanel.Children.Count > 0)
+                {
+                    if (itemsPanel.Children.IndexOf(focusedItemText) == (itemsPanel.Children.Count - 1))
+                    {
+                        this.OnOk();
+                        return;
+                    }
+                }
+
+                this.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
             }
-
-            dialog.ShowDialog();
-
-            // A window closed other than by OK or Cancel leaves DialogResult null, which is
-            // reported as false.
-            var Result = dialog.DialogResult ?? false;
-
-            dialog = null;
-
-            return Result;
         }
+        #endregion
+
+        #region DialogShow
+        /// <summary>
+        /// Owned by the active window and matching its Topmost, so the dialog is not hidden behind
+        /// a topmost owner. Returns true only when the dialog was confirmed; a null DialogResult
+        /// counts as false.
+        /// </summary>
+        public static bool ShowDialog(CommonInputDialogViewModel viewModel)
+        {
+            Window activeWindow = WPFHelper.GetActivWindow();
+
+            CommonInputDialog input = new CommonInputDialog();
+            input.DataContext = viewModel;
+            input.Owner = activeWindow;
+            if (activeWindow != null)
+            {
+                input.Topmost = activeWindow.Topmost;
+            }
+            input.ShowDialog();
+
+            bool ret = input.DialogResult.HasValue ? input.DialogResult.GetValueOrDefault() : false;
+
+            input = null;
+
+            return ret;
+        }
+        #endregion
     }
 }
