@@ -112,7 +112,7 @@ namespace Dorlaren.xSyncUILib.UI
 
             // This uses the bubbling TouchMove, not PreviewTouchMove, so a child that handles
             // TouchMove stops the window drag.
-            this.TouchMove += Base_PreviewTouchMove;
+            this.TouchMove += Base_TouchMove;
 
             this.PreviewMouseLeftButtonUp += DialogWindowBase_PreviewMouseLeftButtonUp;
 
@@ -143,7 +143,7 @@ namespace Dorlaren.xSyncUILib.UI
                 this.PreviewMouseLeftButtonDown -= Base_PreviewMouseLeftButtonDown;
                 this.PreviewTouchDown -= Base_PreviewTouchDown;
                 this.PreviewMouseMove -= Base_PreviewMouseMove;
-                this.TouchMove -= Base_PreviewTouchMove;
+                this.TouchMove -= Base_TouchMove;
                 this.PreviewMouseLeftButtonUp -= DialogWindowBase_PreviewMouseLeftButtonUp;
                 this.PreviewTouchUp -= DialogWindowBase_PreviewTouchUp;
                 this.TouchLeave -= DialogWindowBase_TouchLeave;
@@ -461,7 +461,7 @@ namespace Dorlaren.xSyncUILib.UI
             }
         }
 
-        private void Base_PreviewTouchMove(object sender, TouchEventArgs e)
+        private void Base_TouchMove(object sender, TouchEventArgs e)
         {
             OnTouchMoveDrag(e, false);
         }

@@ -164,9 +164,9 @@ namespace Dorlaren.xSyncUILib.UI
         {
             InitializeComponent();
             SetEllipses();
-            this.Loaded += ProgressRing_Loaded;
-            this.Unloaded += ProgressRing_Unloaded;
-            this.SizeChanged += ProgressRing_SizeChanged;
+            this.Loaded += IndeterminateProgressBar_Loaded;
+            this.Unloaded += IndeterminateProgressBar_Unloaded;
+            this.SizeChanged += IndeterminateProgressBar_SizeChanged;
 
             this.IsVisibleChanged += IndeterminateProgressBar_IsVisibleChanged;
         }
@@ -187,7 +187,7 @@ namespace Dorlaren.xSyncUILib.UI
             }
         }
 
-        private void ProgressRing_Loaded(object sender, RoutedEventArgs e)
+        private void IndeterminateProgressBar_Loaded(object sender, RoutedEventArgs e)
         {
             if (this.IsVisible)
             { 
@@ -195,12 +195,12 @@ namespace Dorlaren.xSyncUILib.UI
             }
         }
 
-        private void ProgressRing_Unloaded(object sender, RoutedEventArgs e)
+        private void IndeterminateProgressBar_Unloaded(object sender, RoutedEventArgs e)
         {
             OnStopAnimation();
         }
 
-        private void ProgressRing_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void IndeterminateProgressBar_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             SetItemSize();
         }

@@ -38,7 +38,7 @@ namespace Dorlaren.xSyncUILib.UI
                 {
                     writable = value;
 
-                    // Before load only the flag changes; TextReceiver_Loaded builds the right
+                    // Before load only the flag changes; WritableTextBlock_Loaded builds the right
                     // child later.
                     if (IsLoaded)
                     {
@@ -240,13 +240,13 @@ namespace Dorlaren.xSyncUILib.UI
             this.FontOpacity = 0;
             this.BackgroundOpacity = 1;
 
-            this.Loaded += TextReceiver_Loaded;
-            this.Unloaded += TextReceiver_Unloaded;
+            this.Loaded += WritableTextBlock_Loaded;
+            this.Unloaded += WritableTextBlock_Unloaded;
 
             textBox.AcceptsReturn = true;
         }
 
-        private void TextReceiver_Loaded(object sender, RoutedEventArgs e)
+        private void WritableTextBlock_Loaded(object sender, RoutedEventArgs e)
         {
             bool toShow = true;
             // Without a FrameworkElement parent nothing is set up, including the SizeChanged
@@ -291,10 +291,10 @@ namespace Dorlaren.xSyncUILib.UI
 
             (this.Parent as FrameworkElement).SizeChanged += new SizeChangedEventHandler(Parent_SizeChanged);
         }
-        private void TextReceiver_Unloaded(object sender, RoutedEventArgs e)
+        private void WritableTextBlock_Unloaded(object sender, RoutedEventArgs e)
         {
-            this.Loaded -= new RoutedEventHandler(TextReceiver_Loaded);
-            this.Unloaded -= new RoutedEventHandler(TextReceiver_Unloaded);
+            this.Loaded -= new RoutedEventHandler(WritableTextBlock_Loaded);
+            this.Unloaded -= new RoutedEventHandler(WritableTextBlock_Unloaded);
         }
 
         void textBox_TextChanged(object sender, TextChangedEventArgs e)
