@@ -16,7 +16,7 @@ namespace Dorlaren.xSyncUILib.UI
         /// <summary>
         /// Per-frame decay factor handed to InertialManager when it is created on Loaded.
         /// </summary>
-        private const double INERTIA_VELOCITY = 0.2;
+        private const double INERTIA_DECAY_FACTOR = 0.2;
         /// <summary>
         /// A release whose last move step is shorter than this many pixels starts no inertia; the
         /// velocity is zeroed before Begin.
@@ -50,7 +50,7 @@ namespace Dorlaren.xSyncUILib.UI
 
             // A new manager is made on every Loaded, so a control that is unloaded and reloaded
             // starts with no leftover velocity.
-            this.inertialManager = new InertialManager(INERTIA_VELOCITY);
+            this.inertialManager = new InertialManager(INERTIA_DECAY_FACTOR);
             this.inertialManager.Completed += InertialManager_Completed;
 
             SetScrollAreaSize();
