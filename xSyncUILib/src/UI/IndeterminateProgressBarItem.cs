@@ -27,7 +27,7 @@ namespace Dorlaren.xSyncUILib.UI
         {
             InitializeComponent();
 
-            TransformGroup t = p.RenderTransform as TransformGroup;
+            TransformGroup t = ellipse.RenderTransform as TransformGroup;
             this.TranslateTransform = t.Children[2] as System.Windows.Media.TranslateTransform;
 
             // Dots start hidden and stay hidden until their staggered fade-in keyframe.
@@ -61,13 +61,13 @@ namespace Dorlaren.xSyncUILib.UI
         {
             FrameworkElement parent = this.Parent as FrameworkElement;
 
-            double rangetTranX = parent.ActualWidth - this.ActualWidth;
+            double translateRangeX = parent.ActualWidth - this.ActualWidth;
 
             double xVariableRatio = this._variableVelocityRatio;
             double xConstantRatio = 1.0 - xVariableRatio;
 
-            double constant = rangetTranX * xConstantRatio * this.ConstantVelocity;
-            double variable = rangetTranX * xVariableRatio * this.VariableVelocity;
+            double constant = translateRangeX * xConstantRatio * this.ConstantVelocity;
+            double variable = translateRangeX * xVariableRatio * this.VariableVelocity;
 
             this.TranslateTransform.X = constant + variable;
         }
@@ -84,10 +84,9 @@ namespace Dorlaren.xSyncUILib.UI
             this._variableVelocityRatio = variableVelocityRatio;
 
             TimeSpan startValue = TimeSpan.FromMilliseconds(0);
-            TimeSpan allDuring = delayTime;
-            TimeSpan needConstantTime = TimeSpan.FromMilliseconds(duringTime.TotalMilliseconds / 2);
-            TimeSpan needConstantTime2 = TimeSpan.FromMilliseconds(constantTime.TotalMilliseconds / 2);
-            TimeSpan timesPan2 = startValue;
+            TimeSpan halfDuringTime = TimeSpan.FromMilliseconds(duringTime.TotalMilliseconds / 2);
+            TimeSpan halfConstantTime = TimeSpan.FromMilliseconds(constantTime.TotalMilliseconds / 2);
+            TimeSpan currentTime = startValue;
 
             ParallelTimeline t = new ParallelTimeline();
 
@@ -108,41 +107,41 @@ namespace Dorlaren.xSyncUILib.UI
             vanimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(startValue)));
 
             //Opacityのアニメーション
-            DoubleAnimationUsingKeyFrames animation2 = new DoubleAnimationUsingKeyFrames();
-            Storyboard.SetTarget(animation2, this);
-            Storyboard.SetTargetProperty(animation2, new PropertyPath("Opacity"));
+            DoubleAnimationUsingKeyFrames opacityAnimation = new DoubleAnimationUsingKeyFrames();
+            Storyboard.SetTarget(opacityAnimation, this);
+            Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath("Opacity"));
 
-            animation2.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(startValue)));
+            opacityAnimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(startValue)));
 
-            timesPan2 += allDuring;
-            animation2.KeyFrames.Add(new DiscreteDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(timesPan2)));
+            currentTime += delayTime;
+            opacityAnimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(currentTime)));
 
-            canimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(timesPan2)));
-            vanimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(timesPan2)));
+            canimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(currentTime)));
+            vanimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(currentTime)));
 
-            timesPan2 += needConstantTime;
+            currentTime += halfDuringTime;
 
-            canimation.KeyFrames.Add(new LinearDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(timesPan2)));
+            canimation.KeyFrames.Add(new LinearDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(currentTime)));
 
             // The eased part reaches the middle half a ConstantDuring early and holds until half a
             // ConstantDuring after the centre point, giving the slow-down in the middle. If
             // ConstantDuring exceeds During, these keyframes fall outside the linear segment.
-            vanimation.KeyFrames.Add(new EasingDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(timesPan2 - needConstantTime2), 
+            vanimation.KeyFrames.Add(new EasingDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(currentTime - halfConstantTime), 
                 new PowerEase() { EasingMode = EasingMode.EaseOut }));
-            vanimation.KeyFrames.Add(new LinearDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(timesPan2 + needConstantTime2)));
+            vanimation.KeyFrames.Add(new LinearDoubleKeyFrame(0.5, KeyTime.FromTimeSpan(currentTime + halfConstantTime)));
 
-            timesPan2 += needConstantTime;
-            canimation.KeyFrames.Add(new LinearDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(timesPan2)));
-            vanimation.KeyFrames.Add(new EasingDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(timesPan2),
+            currentTime += halfDuringTime;
+            canimation.KeyFrames.Add(new LinearDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(currentTime)));
+            vanimation.KeyFrames.Add(new EasingDoubleKeyFrame(1.0, KeyTime.FromTimeSpan(currentTime),
                 new PowerEase() { EasingMode = EasingMode.EaseIn }));
 
             // Hidden again exactly when both progress values reach 1, so the dot never rests
             // visibly at the right edge.
-            animation2.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(timesPan2)));
+            opacityAnimation.KeyFrames.Add(new DiscreteDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(currentTime)));
 
             t.Children.Add(canimation);
             t.Children.Add(vanimation);
-            t.Children.Add(animation2);
+            t.Children.Add(opacityAnimation);
             return t;
         }
     }
