@@ -57,12 +57,12 @@ namespace Dorlaren.xSyncUILib.UI
             // two complete circles.
             const double rotMax = 360 * 2;
 
-            var vv = _variableVelocityRatio;//可変速度
-            var cc = 1 - vv;
+            var variableRatio = _variableVelocityRatio;//可変速度
+            var constantRatio = 1 - variableRatio;
 
             //角度計算
-            var constantAngle = rotMax * cc * ConstantVelocity;
-            var variableAngle = rotMax * vv * VariableVelocity;
+            var constantAngle = rotMax * constantRatio * ConstantVelocity;
+            var variableAngle = rotMax * variableRatio * VariableVelocity;
             // With a ratio of 0.5 and both values at 1, the angle is 360 + 360 + 180 = 900, which
             // is the same position as 180. The added 180 sets where the dot starts on the ring.
             RotateTransform.Angle = constantAngle + variableAngle + 180;
@@ -70,19 +70,18 @@ namespace Dorlaren.xSyncUILib.UI
 
         public Timeline GetVelocityAnimation(double variableVelocityRatio, TimeSpan duringTime, TimeSpan constantTime, TimeSpan delayTime)
         {
-            var durintId = 2;
+            var lapCount = 2;
             this.Opacity = 0;
             _variableVelocityRatio = variableVelocityRatio;
             ParallelTimeline pl = new ParallelTimeline();
 
             var stime = TimeSpan.FromMilliseconds(0);
-            var ttime = delayTime;
             // Each of the four key steps (two laps with two halves each) takes a quarter of
             // duringTime; 2900 ms gives 725 ms per step.
-            var velocity = TimeSpan.FromMilliseconds(duringTime.TotalMilliseconds / 4);
+            var quarterTime = TimeSpan.FromMilliseconds(duringTime.TotalMilliseconds / 4);
             // The eased keyframe arrives this much before each quarter mark, and the linear
             // keyframe holds the value this much after it. 1000 ms gives ±500 ms.
-            var additionalVelocity = TimeSpan.FromMilliseconds(constantTime.TotalMilliseconds / 2);
+            var halfConstantTime = TimeSpan.FromMilliseconds(constantTime.TotalMilliseconds / 2);
             var nowtime = stime;
 
             DoubleAnimationUsingKeyFrames constant = new DoubleAnimationUsingKeyFrames();
@@ -109,34 +108,34 @@ namespace Dorlaren.xSyncUILib.UI
             //透明
             clearAnime.KeyFrames.Add(new DiscreteDoubleKeyFrame(0, KeyTime.FromTimeSpan(stime)));
             //透明に維持しながら一定時間待つ
-            nowtime += ttime;
+            nowtime += delayTime;
             clearAnime.KeyFrames.Add(new DiscreteDoubleKeyFrame(1, KeyTime.FromTimeSpan(nowtime)));
 
             //立ち上がりココカラ
             constant.KeyFrames.Add(new DiscreteDoubleKeyFrame(0, KeyTime.FromTimeSpan(nowtime)));
             variable.KeyFrames.Add(new DiscreteDoubleKeyFrame(0, KeyTime.FromTimeSpan(nowtime)));
 
-            for (int i = 0; i < durintId; i++)
+            for (int i = 0; i < lapCount; i++)
             {
                 // Ratios reach 0.25 and 0.5 on the first lap and 0.75 and 1.0 on the second.
-                var firstRatio = (double)i / durintId + 0.25;
-                var endRatio = (double)i / durintId + 0.5;
+                var firstRatio = (double)i / lapCount + 0.25;
+                var endRatio = (double)i / lapCount + 0.5;
 
-                nowtime += velocity;//再生速度
+                nowtime += quarterTime;//再生速度
                 //一定速度
                 constant.KeyFrames.Add(new LinearDoubleKeyFrame(firstRatio, KeyTime.FromTimeSpan(nowtime)));
 
                 variable.KeyFrames.Add(
                     new EasingDoubleKeyFrame(firstRatio,
-                    KeyTime.FromTimeSpan(nowtime - additionalVelocity),
+                    KeyTime.FromTimeSpan(nowtime - halfConstantTime),
                     new PowerEase() { EasingMode = EasingMode.EaseOut }));
 
                 //ずれ防止
                 variable.KeyFrames.Add(
                     new LinearDoubleKeyFrame(firstRatio,
-                    KeyTime.FromTimeSpan(nowtime + additionalVelocity)));
+                    KeyTime.FromTimeSpan(nowtime + halfConstantTime)));
 
-                nowtime += velocity;
+                nowtime += quarterTime;
 
                 //一定速度
                 constant.KeyFrames.Add(new LinearDoubleKeyFrame(endRatio, KeyTime.FromTimeSpan(nowtime)));
