@@ -228,12 +228,12 @@ namespace Dorlaren.xSyncUILib.UI
             {
                 doubleTappedTimer.Stop();
 
-                Vector vec1 = new Vector(e.GetPosition(this).X, e.GetPosition(this).Y);
-                Vector vec2 = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
+                Vector nowVector = new Vector(e.GetPosition(this).X, e.GetPosition(this).Y);
+                Vector downVector = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
 
                 // A double tap fires on the second press, not the release, and it skips Down and
                 // the hold timer.
-                if ((isDoubleTouch == true) && IsTappedRange(vec2, vec1, DoubleTappedRange))
+                if ((isDoubleTouch == true) && IsTappedRange(downVector, nowVector, DoubleTappedRange))
                 {
                     isDoubleTouch = false;
                     this.OnDoubleTapped(e);
@@ -256,15 +256,15 @@ namespace Dorlaren.xSyncUILib.UI
         {
             if (this.isTouchDown == true)
             {
-                Vector vec1 = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
+                Vector downVector = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
                 // Moving more than 20 pixels from the press point cancels the tap, hold and double
                 // tap; which event fires instead depends on the drag direction.
-                Vector vec2 = new Vector(
+                Vector nowVector = new Vector(
                                          e.GetPosition(this).X,
                                          e.GetPosition(this).Y
                                          );
 
-                if (IsTappedRange(vec1, vec2) == false)
+                if (IsTappedRange(downVector, nowVector) == false)
                 {
                     holdTimer.Stop();
                     doubleTappedTimer.Stop();
@@ -273,7 +273,7 @@ namespace Dorlaren.xSyncUILib.UI
                     this.isDoubleTouch = false;
 
                     bool isDrag = false;
-                    Vector vector = vec2 - vec1;
+                    Vector vector = nowVector - downVector;
 
                     switch (this.DragOrientation)
                     {
@@ -333,14 +333,14 @@ namespace Dorlaren.xSyncUILib.UI
 
                 this.isTouchDown = false;
 
-                Vector vec1 = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
-                Vector vec2 = new Vector(
+                Vector downVector = new Vector(this.touchDownPoint.X, this.touchDownPoint.Y);
+                Vector nowVector = new Vector(
                                          e.GetPosition(this).X,
                                          e.GetPosition(this).Y
                                          );
 
                 // Only the first release arms the double-tap wait; any other release clears it.
-                if (this.isDoubleTouch == false && IsTappedRange(vec1, vec2, DoubleTappedRange))
+                if (this.isDoubleTouch == false && IsTappedRange(downVector, nowVector, DoubleTappedRange))
                 {
                     doubleTappedTimer.Start();
                     isDoubleTouch = true;
