@@ -234,27 +234,27 @@ namespace Dorlaren.xSyncUILib.UI
             double factor = DecayFactor;
 
             // 減速係数の調整量
-            double decayFactor = 0;
+            double decayAdjustment = 0;
 
             // 初速度が遅いものは減速を強める
             if (initialVelocity.Length < 1)
             {
-                decayFactor = 0.06;
+                decayAdjustment = 0.06;
             }
             else if (initialVelocity.Length < 2)
             {
-                decayFactor = 0.05;
+                decayAdjustment = 0.05;
             }
 
             // A reflection replaces the speed-based adjustment with 0.06; the two are not added
             // together.
             if (this.IsReflected == true)
             {
-                decayFactor = 0.06;
+                decayAdjustment = 0.06;
             }
 
             // 調整
-            factor = factor + ((1 - factor) * decayFactor);
+            factor = factor + ((1 - factor) * decayAdjustment);
 
             return factor;
         }
