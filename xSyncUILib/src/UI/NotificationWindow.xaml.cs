@@ -244,11 +244,11 @@ namespace Dorlaren.xSyncUILib.UI
 
             if (string.IsNullOrEmpty(message))
             {
-                this.txtMesseage.Visibility = Visibility.Collapsed;
+                this.txtMessage.Visibility = Visibility.Collapsed;
             }
             else
             {
-                this.txtMesseage.Text = message;
+                this.txtMessage.Text = message;
             }
         }
 
