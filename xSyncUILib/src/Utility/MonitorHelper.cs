@@ -16,7 +16,7 @@ namespace Dorlaren.xSyncUILib.Utility
         /// </summary>
         private const double DEFAULT_DPI = 96;
         private static Size BASE_SIZE = new Size(1920, 1080);
-        private static double curretDPI = DEFAULT_DPI;
+        private static double currentDPI = DEFAULT_DPI;
 
         public enum DeviceCap
         {
@@ -91,8 +91,8 @@ namespace Dorlaren.xSyncUILib.Utility
             var hdc = dc.GetHdc();
             // System DPI is read once per rebuild and used for every monitor when per-monitor DPI
             // is not available.
-            curretDPI = GetDeviceCaps(hdc, (int)DeviceCap.LOGPIXELSX);
-            if (curretDPI <= 0) { curretDPI = DEFAULT_DPI; }
+            currentDPI = GetDeviceCaps(hdc, (int)DeviceCap.LOGPIXELSX);
+            if (currentDPI <= 0) { currentDPI = DEFAULT_DPI; }
             dc.ReleaseHdc(hdc);
             dc.Dispose();
 
@@ -142,13 +142,13 @@ namespace Dorlaren.xSyncUILib.Utility
             return returnValue;
         }
 
-        public static MonitorScaleInfo FindMonitor(Rect nateiveRect)
+        public static MonitorScaleInfo FindMonitor(Rect nativeRect)
         {
             foreach (var info in Monitors)
             {
                 // Matching is by exact native rect, so a rect that differs from every monitor
                 // bound returns null.
-                if (info.Native.GetRect() == nateiveRect)
+                if (info.Native.GetRect() == nativeRect)
                 {
                     return info;
                 }
@@ -159,8 +159,8 @@ namespace Dorlaren.xSyncUILib.Utility
 
         public static MonitorScaleInfo FindMonitor(Window window)
         {
-            var formsSceen = System.Windows.Forms.Screen.FromHandle(WPFHelper.GetHWND(window));
-            return FindMonitor(ConvertRect(formsSceen.Bounds));
+            var formsScreen = System.Windows.Forms.Screen.FromHandle(WPFHelper.GetHWND(window));
+            return FindMonitor(ConvertRect(formsScreen.Bounds));
         }
 
         private enum MonitorOptions : uint
@@ -202,7 +202,7 @@ namespace Dorlaren.xSyncUILib.Utility
             }
             else
             {
-                return curretDPI;
+                return currentDPI;
             }
         }
 
@@ -211,7 +211,7 @@ namespace Dorlaren.xSyncUILib.Utility
             // Before Windows 8.1 the per-monitor call is not made and the system DPI is returned.
             if (!(WindowsHelper.IsWindows81OrLater))
             {
-                return curretDPI;
+                return currentDPI;
             }
 
             var dpi = DEFAULT_DPI;
@@ -453,17 +453,16 @@ namespace Dorlaren.xSyncUILib.Utility
 
             public Size GetAdjustmentSize()
             {
-                return GetInernalSize();
+                return GetInternalSize();
             }
 
-            private Size GetInernalSize()
+            private Size GetInternalSize()
             {
-                var inernalRect = this.Native.GetRect();
+                var internalRect = this.Native.GetRect();
 
-                var size = inernalRect.Size;
                 // Native rect shrunk by the native scale, e.g. 3840x2160 at scale 2 gives
                 // 1920x1080.
-                size = CalculateHelper.Scaling(inernalRect.Size, 1 / GetNativeScale());
+                var size = CalculateHelper.Scaling(internalRect.Size, 1 / GetNativeScale());
 
                 if (size.IsEmpty)
                 {
