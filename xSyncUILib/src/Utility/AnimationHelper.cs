@@ -15,12 +15,12 @@ namespace Dorlaren.xSyncUILib.Utility
         {
             for (int index = 0; index < storyboard.Children.Count; ++index)
             {
-                var kvp = storyboard.Children[index];
+                var child = storyboard.Children[index];
 
-                if (kvp.Name != name)
+                if (child.Name != name)
                     continue;
 
-                var timeline = kvp as DoubleAnimationUsingKeyFrames;
+                var timeline = child as DoubleAnimationUsingKeyFrames;
 
                 if (timeline != null)
                 {
@@ -44,12 +44,12 @@ namespace Dorlaren.xSyncUILib.Utility
         {
             for (int index = 0; index < storyboard.Children.Count; ++index)
             {
-                var kvp = storyboard.Children[index];
+                var child = storyboard.Children[index];
 
-                if (kvp.Name != name)
+                if (child.Name != name)
                     continue;
 
-                var timeline = kvp as ThicknessAnimationUsingKeyFrames;
+                var timeline = child as ThicknessAnimationUsingKeyFrames;
 
                 if (timeline != null)
                 {
@@ -68,12 +68,12 @@ namespace Dorlaren.xSyncUILib.Utility
         {
             for (int index = 0; index < storyboard.Children.Count; ++index)
             {
-                var kvp = storyboard.Children[index];
+                var child = storyboard.Children[index];
 
-                if (kvp.Name != name)
+                if (child.Name != name)
                     continue;
 
-                var timeline = kvp as ColorAnimationUsingKeyFrames;
+                var timeline = child as ColorAnimationUsingKeyFrames;
 
                 if (timeline != null)
                 {
