@@ -198,8 +198,7 @@ namespace Dorlaren.xSyncUILib.Utility
             // Atan2 of cross and dot products gives the signed angle between the vectors, in -180
             // to 180 degrees.
             double radian = Math.Atan2(sin, cos);
-            double degree = ToDegree(radian);
-            return degree;
+            return ToDegree(radian);
         }
 
         /// <summary>
@@ -275,8 +274,8 @@ namespace Dorlaren.xSyncUILib.Utility
                 return .0;
             }
 
-            double xrate = (double)targetSize.Width / (double)orgSize.Width;
-            double yrate = (double)targetSize.Height / (double)orgSize.Height;
+            double xrate = targetSize.Width / orgSize.Width;
+            double yrate = targetSize.Height / orgSize.Height;
 
             // The smaller axis ratio keeps the whole item inside the target, e.g. 200x100 into
             // 100x100 gives 0.5.
@@ -294,8 +293,8 @@ namespace Dorlaren.xSyncUILib.Utility
                 return new Size();
             }
 
-            double xrate = (double)targetSize.Width / (double)orgSize.Width;
-            double yrate = (double)targetSize.Height / (double)orgSize.Height;
+            double xrate = targetSize.Width / orgSize.Width;
+            double yrate = targetSize.Height / orgSize.Height;
             double itemscale = Math.Min(xrate, yrate);
             return new Size(orgSize.Width * itemscale, orgSize.Height * itemscale);
         }
