@@ -89,10 +89,10 @@ namespace Dorlaren.xSyncUILib.Utility
 
             // The point lies at fraction s / (s + t) along the first segment; parallel lines make
             // s + t zero and give NaN or infinity.
-            double r = p1a.X + ((p1b.X - p1a.X) * s / (s + t));
-            double p = p1a.Y + ((p1b.Y - p1a.Y) * s / (s + t));
+            double x = p1a.X + ((p1b.X - p1a.X) * s / (s + t));
+            double y = p1a.Y + ((p1b.Y - p1a.Y) * s / (s + t));
 
-            return new Point(r, p);
+            return new Point(x, y);
         }
 
         /// <summary>
