@@ -30,7 +30,7 @@ namespace Dorlaren.xSyncUILib.UI
             {
                 // Created on Loaded because the helper needs the window, and the WM_TOUCH case
                 // below needs this helper to exist.
-                this.WMTouchEventHelper = new WMTouchEventHelper((TouchWindowBase)this);
+                this.WMTouchEventHelper = new WMTouchEventHelper(this);
             };
         }
 
