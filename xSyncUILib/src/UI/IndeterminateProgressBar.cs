@@ -237,7 +237,6 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         private void SetItemSize()
         {
-            double min = Math.Min(ActualHeight, ActualWidth);
             foreach (IndeterminateProgressBarItem item in items)
             {
                 item.Width = EllipseSize;

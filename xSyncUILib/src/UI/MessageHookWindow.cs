@@ -186,7 +186,7 @@ namespace Dorlaren.xSyncUILib.UI
             {
                 // Rect in screen pixels at lock time; unlocking resets it to Rect.Empty.
                 RECT rect;
-                var ret = NativeMethod.GetWindowRect(this.Hwnd, out rect);
+                NativeMethod.GetWindowRect(this.Hwnd, out rect);
 
                 Trace.WriteLine("LockWindow" + rect.ToRect());
 

@@ -36,10 +36,9 @@ namespace Dorlaren.xSyncUILib.Utility
             //
             // SOFTWEAR\Microsoft\TabletTip\1.7 配下のレジストリを書き換え
             //
-            RegistryKey regkey = null;
 
             // 既存のキーを先に開いて閉じるのは、すでに書き込み禁止されている場合、CreateSubKeyをすると、管理者権限じゃないと動かないため、回避緩和のための策。
-            regkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\TabletTip\1.7", RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.RegistryRights.FullControl);
+            RegistryKey regkey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\TabletTip\1.7", RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.RegistryRights.FullControl);
             // CreateSubKey runs only when the open fails, so an existing key never goes through
             // create.
             if (regkey == null)
