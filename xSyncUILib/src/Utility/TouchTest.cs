@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using t = System.Diagnostics.Trace;
+using System.Diagnostics;
 
 namespace Dorlaren.xSyncUILib.Utility
 {
@@ -88,7 +88,7 @@ namespace Dorlaren.xSyncUILib.Utility
 
         private static void DebugWrite([CallerMemberName]string methodName = null)
         {
-            t.WriteLine("EVENT TRACE : " + methodName);
+            Trace.WriteLine("EVENT TRACE : " + methodName);
         }
     }
 }
