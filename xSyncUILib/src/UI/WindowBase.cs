@@ -45,13 +45,13 @@ namespace Dorlaren.xSyncUILib.UI
                 {
                     scalePanel.RenderTransform = this.ScaleTransform;
                 }
-                FrameworkElement cRoot = this.FindName(CONTENTROOT_NAME) as FrameworkElement;
-                if (cRoot != null)
+                FrameworkElement contentRoot = this.FindName(CONTENTROOT_NAME) as FrameworkElement;
+                if (contentRoot != null)
                 {
                     // ContentRoot's laid-out size is the design size; without it, Width and Height
                     // are kept once unless they are NaN or 0.
-                    this.DefaultWidth = cRoot.ActualWidth;
-                    this.DefaultHeight = cRoot.ActualHeight;
+                    this.DefaultWidth = contentRoot.ActualWidth;
+                    this.DefaultHeight = contentRoot.ActualHeight;
                 }
                 else
                 {

@@ -434,8 +434,8 @@ namespace Dorlaren.xSyncUILib.UI.Explorer
         /// </summary>
         private string GetPath(string viewName, string parsingName)
         {
-            string prsingName = System.IO.Path.GetFileName(parsingName);
-            if (viewName == prsingName)
+            string fileName = System.IO.Path.GetFileName(parsingName);
+            if (viewName == fileName)
             {
                 return parsingName;
             }
