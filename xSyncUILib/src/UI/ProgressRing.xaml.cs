@@ -197,15 +197,15 @@ namespace Dorlaren.xSyncUILib.UI
         /// </summary>
         void SetEllipses()
         {
-            var pa = GetAnimationPanel();
+            var animationPanel = GetAnimationPanel();
             items.Clear();
-            pa.Children.Clear();
+            animationPanel.Children.Clear();
             for (int i = 0; i < EllipseCount; i++)
             {
-                var c = new ProgressRingItem();
-                items.Add(c);
+                var item = new ProgressRingItem();
+                items.Add(item);
 
-                pa.Children.Add(c);
+                animationPanel.Children.Add(item);
             }
 
             SetItemSize();
