@@ -110,7 +110,7 @@ namespace Dorlaren.xSyncUILib.UI
             set
             {
                 isBold = value;
-                FontWeight fontWeight = new FontWeight();
+                FontWeight fontWeight;
                 if (isBold)
                 {
                     fontWeight = FontWeights.Bold;
@@ -133,7 +133,7 @@ namespace Dorlaren.xSyncUILib.UI
             set
             {
                 isItalic = value;
-                FontStyle fontStyle = new FontStyle();
+                FontStyle fontStyle;
                 if (isItalic)
                 {
                     fontStyle = FontStyles.Oblique;
