@@ -7,9 +7,6 @@ namespace Dorlaren.xSyncSettingLib.UI
     public class ExternalDeviceSettingControlECViewModel : ViewModelBase
     {
 
-        /// <summary>
-        /// llPDXǂ 
-        /// </summary>
         public bool LaunchApp
         {
             get { return this._LaunchApp; }
@@ -21,21 +18,11 @@ namespace Dorlaren.xSyncSettingLib.UI
         }
         private bool _LaunchApp = true;        
         
-        /// <summary>
-        /// R\[ǂ݂݂̌
-        /// <summary>
-        /// <remarks>
-        /// </remarks>
         public ExternalDeviceSettingControlECViewModel()
         {
             return;
         }
        
-        /// <summary>
-        /// ݒύXToC
-        /// <summary>
-        /// <remarks>
-        /// </remarks>
         public void OnSettingChanged()
         {
             if (this.SettingChanged != null)
