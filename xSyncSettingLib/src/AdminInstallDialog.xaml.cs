@@ -162,7 +162,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                this.prgDownLoad.Value = ((double)((int)e.ProgressPercentage));
+                this.prgDownLoad.Value = e.ProgressPercentage;
             }));
         }
 

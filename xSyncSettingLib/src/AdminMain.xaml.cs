@@ -299,7 +299,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             pnlFooterLeft.Visibility = (defaultIsVisible == true) ? Visibility.Visible : Visibility.Collapsed;
 
             if (settingControlBase != null)
-                pnlSettingContent.Children.Add(settingControlBase as UserControl);
+                pnlSettingContent.Children.Add(settingControlBase);
 
             ScrollTop();
 
