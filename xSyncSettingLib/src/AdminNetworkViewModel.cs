@@ -21,7 +21,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             get { return _MainTcpPort; }
             set
             {
-                string backValue = value;
                 int num;
                 if (int.TryParse(value, out num))
                 {
@@ -30,7 +29,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         SetProperty(ref _MainTcpPort, value);
                     }
                 }
-                else if (string.IsNullOrEmpty(backValue))
+                else if (string.IsNullOrEmpty(value))
                 {
                     SetProperty(ref _MainTcpPort, value);
                 }
@@ -44,7 +43,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             get { return _LiveBroadcastTcpPort; }
             set
             {
-                string backValue = value;
                 int num;
                 if (int.TryParse(value, out num))
                 {
@@ -53,7 +51,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         SetProperty(ref _LiveBroadcastTcpPort, value);
                     }
                 }
-                else if (string.IsNullOrEmpty(backValue))
+                else if (string.IsNullOrEmpty(value))
                 {
                     SetProperty(ref _LiveBroadcastTcpPort, value);
                 }
@@ -67,7 +65,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             get { return _DiscoverUdpPort; }
             set
             {
-                string backValue = value;
                 int num;
                 if (int.TryParse(value, out num))
                 {
@@ -76,7 +73,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         SetProperty(ref _DiscoverUdpPort, value);
                     }
                 }
-                else if (string.IsNullOrEmpty(backValue))
+                else if (string.IsNullOrEmpty(value))
                 {
                     SetProperty(ref _DiscoverUdpPort, value);
                 }
@@ -90,7 +87,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             get { return _ConvocationUdpPort; }
             set
             {
-                string backValue = value;
                 int num;
                 if (int.TryParse(value, out num))
                 {
@@ -99,7 +95,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         SetProperty(ref _ConvocationUdpPort, value);
                     }
                 }
-                else if (string.IsNullOrEmpty(backValue))
+                else if (string.IsNullOrEmpty(value))
                 {
                     SetProperty(ref _ConvocationUdpPort, value);
                 }

@@ -285,7 +285,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 
         internal GeneralSettingControlBasicViewModel Clone()
         {
-            GeneralSettingControlBasicViewModel cloned = new GeneralSettingControlBasicViewModel(_IsTabletStudyEnable)
+            return new GeneralSettingControlBasicViewModel(_IsTabletStudyEnable)
             {
                 HomeButtonDirectionList = new List<SettingComboBoxItem>(HomeButtonDirectionList),
                 HomeButtonDirection = HomeButtonDirection,
@@ -301,7 +301,6 @@ namespace Dorlaren.xSyncSettingLib.UI
                 WhiteboardTempleteType = WhiteboardTempleteType,
                 WhiteboardBackgroundGuideType = WhiteboardBackgroundGuideType
             };
-            return cloned;
         }
 
         internal void SetTabletStudyEnable(bool value)

@@ -284,13 +284,11 @@ namespace Dorlaren.xSyncSettingLib.UI
             // Right is listed before Left, so index 0 is Right. Each label is read with as string,
             // which gives null when the resource key is missing or not a string, while the enum
             // value is still set.
-            List<SettingComboBoxItem> items = new List<SettingComboBoxItem>()
+            return new List<SettingComboBoxItem>()
             {
                 new SettingComboBoxItem(Application.Current.Resources["str_SettingDialog_GeneralSetting_Basic_Toolbar_InitialPosition_Right"] as string, ToolbarLocationEnum.Right),
                 new SettingComboBoxItem(Application.Current.Resources["str_SettingDialog_GeneralSetting_Basic_Toolbar_InitialPosition_Left"] as string, ToolbarLocationEnum.Left),
             };
-
-            return items;
         }
     }
 }

@@ -515,7 +515,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 name = Application.Current.Resources["str_AdminDialog_DataSave_DirectoryOrder_Title"] as string;
 
                 message = Application.Current.Resources["str_AdminDialog_DataSave_DirectoryOrder_WatchOut"] as string;
-                CustomCommonDialog.DIALOG_RESULT result = CustomCommonDialog.ShowDialog(Window.GetWindow(this)
+                CustomCommonDialog.ShowDialog(Window.GetWindow(this)
                     , name
                     , message
                     , CustomCommonDialog.DIALOG_BUTTON.Ok

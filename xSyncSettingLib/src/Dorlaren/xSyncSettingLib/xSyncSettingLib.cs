@@ -725,8 +725,6 @@ namespace Dorlaren.xSyncSettingLib.Utility
         /// <returns></returns>
         public static string GetDifferenceFromSpecialFolder(Enum.PathKind kind, string path)
         {
-            string spath = path;
-
             if (!Path.IsPathRooted(path))
             {
                 //ファイル名の場合はルートを取り出して調べる。
@@ -754,7 +752,7 @@ namespace Dorlaren.xSyncSettingLib.Utility
                     break;
             }
 
-            spath = string.IsNullOrEmpty(basePath) ? path : path.Replace(basePath, "");
+            string spath = string.IsNullOrEmpty(basePath) ? path : path.Replace(basePath, "");
             if (spath.StartsWith("\\"))
             {
                 spath = spath.Remove(0, 1);
