@@ -338,7 +338,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             Hide();
         }
 
-        private void btnDefalt_Click(object sender, RoutedEventArgs e)
+        private void btnDefault_Click(object sender, RoutedEventArgs e)
         {
             switch (this.SettingMainViewModel.SelectedSettingView)
             {

@@ -20,7 +20,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public AdminUpdateControl()
         {
             this.InitializeComponent();
-            this.SetControlVisibile();
+            this.SetControlVisible();
             return;
         }
 
@@ -30,7 +30,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// <summary>
         /// <remarks>
         /// </remarks>
-        private void SetControlVisibile()
+        private void SetControlVisible()
         {
             return;
         }

@@ -21,11 +21,11 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             InitializeComponent();
 
-            this.SetControlVisibile();
+            this.SetControlVisible();
         }
 
 
-        private void SetControlVisibile()
+        private void SetControlVisible()
         {
         }
 
