@@ -100,12 +100,12 @@ namespace Dorlaren.xSyncSettingLib.UI
 
             #region Component Event
 
-            this.Loaded += new RoutedEventHandler(SettingMain_Loaded);
-            this.Unloaded += new RoutedEventHandler(SettingMain_Unloaded);
-            this.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(SettingMain_MouseLeftButtonDown);
-            this.MouseMove += new MouseEventHandler(SettingMain_MouseMove);
-            this.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(SettingMain_MouseLeftButtonUp);
-            this.MouseLeave += new MouseEventHandler(SettingMain_MouseLeave);
+            this.Loaded += new RoutedEventHandler(AdminMain_Loaded);
+            this.Unloaded += new RoutedEventHandler(AdminMain_Unloaded);
+            this.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(AdminMain_MouseLeftButtonDown);
+            this.MouseMove += new MouseEventHandler(AdminMain_MouseMove);
+            this.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(AdminMain_MouseLeftButtonUp);
+            this.MouseLeave += new MouseEventHandler(AdminMain_MouseLeave);
             #endregion Component Event
         }
 
@@ -114,7 +114,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         Point downPoint;
         bool isTouchDown = false;
 
-        private void SettingMain_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void AdminMain_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // TOUCHDOWN
             if (isTouchDown == false)
@@ -126,7 +126,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             e.Handled = true;
         }
 
-        private void SettingMain_MouseMove(object sender, MouseEventArgs e)
+        private void AdminMain_MouseMove(object sender, MouseEventArgs e)
         {
             // TOUCHMOVING
             if (isTouchDown == true)
@@ -142,7 +142,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             e.Handled = true;
         }
 
-        private void SettingMain_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void AdminMain_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // TOUCHUP
             if (isTouchDown == true)
@@ -154,7 +154,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             e.Handled = true;
         }
 
-        private void SettingMain_MouseLeave(object sender, MouseEventArgs e)
+        private void AdminMain_MouseLeave(object sender, MouseEventArgs e)
         {
             if (isTouchDown == true)
             {
@@ -174,7 +174,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 
         private bool _internalLoaded = false;
 
-        private void SettingMain_Loaded(object sender, RoutedEventArgs e)
+        private void AdminMain_Loaded(object sender, RoutedEventArgs e)
         {
             if (_internalLoaded)
                 return;
@@ -185,7 +185,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             SettingUIStatus.ActivationCheck += SettingStatus_ActivationCheck;
         }
 
-        private void SettingMain_Unloaded(object sender, RoutedEventArgs e)
+        private void AdminMain_Unloaded(object sender, RoutedEventArgs e)
         {
             if (WPFHelper.CheckControlUnloaded(sender) == false)
                 return;

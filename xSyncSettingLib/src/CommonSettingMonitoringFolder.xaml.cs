@@ -60,8 +60,8 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             InitializeComponent();
 
-            this.Loaded += SettingControlDirectoryWatch_Loaded;
-            this.Unloaded += SettingControlDirectoryWatch_Unloaded;
+            this.Loaded += CommonSettingMonitoringFolder_Loaded;
+            this.Unloaded += CommonSettingMonitoringFolder_Unloaded;
 
         }
         #region << コントロールロードハンドラー >>
@@ -71,7 +71,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SettingControlDirectoryWatch_Loaded(object sender, RoutedEventArgs e)
+        private void CommonSettingMonitoringFolder_Loaded(object sender, RoutedEventArgs e)
         {
             if (_internalLoaded) return;
 
@@ -92,7 +92,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SettingControlDirectoryWatch_Unloaded(object sender, RoutedEventArgs e)
+        private void CommonSettingMonitoringFolder_Unloaded(object sender, RoutedEventArgs e)
         {
             // Everything stays attached when the helper's check on the sender does not pass.
             if (!QualaTo.xSyncClassroom.Common.Utility.WPFHelper.CheckControlUnloaded(sender)) return;
@@ -103,8 +103,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             Leave = null;
 
             // After this, later Loaded and Unloaded events of this instance run neither handler.
-            this.Loaded -= SettingControlDirectoryWatch_Loaded;
-            this.Unloaded -= SettingControlDirectoryWatch_Unloaded;
+            this.Loaded -= CommonSettingMonitoringFolder_Loaded;
+            this.Unloaded -= CommonSettingMonitoringFolder_Unloaded;
 
             if (window != null)
             {

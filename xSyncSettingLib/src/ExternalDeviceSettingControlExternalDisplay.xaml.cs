@@ -14,14 +14,14 @@ namespace Dorlaren.xSyncSettingLib.UI
         public ExternalDeviceSettingControlExternalDisplay()
         {
             this.InitializeComponent();
-            this.Loaded += SettingControlDirectoryWatch_Loaded;
-            this.Unloaded += SettingControlDirectoryWatch_Unloaded;
+            this.Loaded += ExternalDeviceSettingControlExternalDisplay_Loaded;
+            this.Unloaded += ExternalDeviceSettingControlExternalDisplay_Unloaded;
         }
         private Window window;
         bool _internalLoaded = false;
 
 
-        private void SettingControlDirectoryWatch_Loaded(object sender, RoutedEventArgs e)
+        private void ExternalDeviceSettingControlExternalDisplay_Loaded(object sender, RoutedEventArgs e)
         {
             if (_internalLoaded) return;
             _internalLoaded = true;
@@ -33,15 +33,15 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
         }
 
-        private void SettingControlDirectoryWatch_Unloaded(object sender, RoutedEventArgs e)
+        private void ExternalDeviceSettingControlExternalDisplay_Unloaded(object sender, RoutedEventArgs e)
         {
             if (!WPFHelper.CheckControlUnloaded(sender)) return;
             _internalLoaded = false;
 
             Leave = null;
 
-            this.Loaded -= SettingControlDirectoryWatch_Loaded;
-            this.Unloaded -= SettingControlDirectoryWatch_Unloaded;
+            this.Loaded -= ExternalDeviceSettingControlExternalDisplay_Loaded;
+            this.Unloaded -= ExternalDeviceSettingControlExternalDisplay_Unloaded;
             if (window != null)
             {
                 window.PreviewMouseDown -= Window_PreviewMouseDown;

@@ -71,10 +71,10 @@ namespace Dorlaren.xSyncSettingLib.UI
             this.Loaded += new RoutedEventHandler(SettingAdminSettingPanel_Loaded);
             this.Unloaded += new RoutedEventHandler(SettingAdminSettingPanel_Unloaded);
 
-            this.MouseLeftButtonDown += SettingCommonPanel_MouseLeftButtonDown;
-            this.MouseLeftButtonUp += SettingCommonPanel_MouseLeftButtonUp;
-            this.MouseMove += SettingCommonPanel_MouseMove;
-            this.MouseLeave += SettingCommonPanel_MouseLeave;
+            this.MouseLeftButtonDown += SettingAdminSettingPanel_MouseLeftButtonDown;
+            this.MouseLeftButtonUp += SettingAdminSettingPanel_MouseLeftButtonUp;
+            this.MouseMove += SettingAdminSettingPanel_MouseMove;
+            this.MouseLeave += SettingAdminSettingPanel_MouseLeave;
 
             ShowMenu(AdminViewEnum.Network);
         }
@@ -117,7 +117,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
         }
 
-        void SettingCommonPanel_MouseLeave(object sender, MouseEventArgs e)
+        void SettingAdminSettingPanel_MouseLeave(object sender, MouseEventArgs e)
         {
             if (isTouchDown == true)
             {
@@ -127,7 +127,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             e.Handled = true;
         }
 
-        void SettingCommonPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        void SettingAdminSettingPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (isTouchDown == true)
             {
@@ -142,7 +142,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void SettingCommonPanel_MouseMove(object sender, MouseEventArgs e)
+        void SettingAdminSettingPanel_MouseMove(object sender, MouseEventArgs e)
         {
             if (isTouchDown == true)
             {
@@ -162,7 +162,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void SettingCommonPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        void SettingAdminSettingPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (isTouchDown == false)
             {
