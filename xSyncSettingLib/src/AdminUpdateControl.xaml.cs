@@ -72,7 +72,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 this.ViewModel.Version = string.Empty;
                 this.ViewModel.ConfirmStatusMessage = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Msg"] as string;
                 this.ConfirmStatusPanel.Visibility = System.Windows.Visibility.Visible;
-                this.ComfirmResultMessagePanel.Visibility = System.Windows.Visibility.Collapsed;
+                this.ConfirmResultMessagePanel.Visibility = System.Windows.Visibility.Collapsed;
                 this.pnlInstall.Visibility = System.Windows.Visibility.Collapsed;
 
                 isUpdateChecking = true;
@@ -98,7 +98,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         {
                             this.ConfirmStatusPanel.Visibility = (this.isProgressDebug) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                             this.pnlInstall.Visibility = System.Windows.Visibility.Visible;
-                            this.ComfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
+                            this.ConfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
                             var message = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Comp"] as string;
                             var message2 = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Version"] as string;
                             this.ViewModel.ConfirmStatusMessage = string.Empty;
@@ -109,7 +109,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                         {
                             this.ConfirmStatusPanel.Visibility = (this.isProgressDebug) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                             this.pnlInstall.Visibility = System.Windows.Visibility.Collapsed;
-                            this.ComfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
+                            this.ConfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
                             this.ViewModel.ConfirmStatusMessage = string.Empty;
                             this.ViewModel.ConfirmResultMessage = Application.Current.Resources["str_AdminDialog_Update_Update_LatestVersion_Msg"] as string;
                             this.ViewModel.Version = string.Empty;
@@ -127,7 +127,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                     {
                         this.ConfirmStatusPanel.Visibility = (this.isProgressDebug) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                         this.pnlInstall.Visibility = System.Windows.Visibility.Collapsed;
-                        this.ComfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
+                        this.ConfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
                         this.ViewModel.ConfirmStatusMessage = string.Empty;
                         this.ViewModel.ConfirmResultMessage = Application.Current.Resources["str_AdminDialog_Update_Update_ServerAccessFailed_Msg"] as string;
                         this.ViewModel.Version = string.Empty;

@@ -128,9 +128,9 @@ namespace Dorlaren.xSyncSettingLib.UI
             // 0..ActualWidth by 0..ActualHeight counts as off the list. For a list 300 wide, a
             // click at X = 320 or X = -4 clears every selection, while a click at X = 150 within
             // the height leaves the selection to the row handlers.
-            var pos = e.GetPosition(this.pnlFolers);
+            var pos = e.GetPosition(this.pnlFolders);
 
-            if (pos.X < 0 || pos.Y < 0 || pos.X > this.pnlFolers.ActualWidth || pos.Y > this.pnlFolers.ActualHeight)
+            if (pos.X < 0 || pos.Y < 0 || pos.X > this.pnlFolders.ActualWidth || pos.Y > this.pnlFolders.ActualHeight)
             {
                 if (ViewModel != null)
                 {
@@ -173,7 +173,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             item.RemoveClick += new EventHandler(item_RemoveClick);
             item.Tapped += new EventHandler<MouseButtonEventArgs>(item_Tapped);
             item.Leave += new EventHandler<MouseEventArgs>(item_Leave);
-            this.pnlFolers.Children.Add(item);
+            this.pnlFolders.Children.Add(item);
 
             // Raised after the row is in the panel and before the entry's own change event is
             // hooked.
@@ -250,7 +250,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             // WatchItems stay unchanged and no change is raised.
             SettingControlDirectoryWatchItem item = null;
 
-            foreach (var _item in this.pnlFolers.Children)
+            foreach (var _item in this.pnlFolders.Children)
             {
                 var _itemView = _item as SettingControlDirectoryWatchItem;
                 if (_itemView != null)
@@ -272,9 +272,9 @@ namespace Dorlaren.xSyncSettingLib.UI
                 item.Leave -= new EventHandler<MouseEventArgs>(item_Leave);
                 item.ViewModel.SettingChanged -= ItemViewModel_SettingChanged;
 
-                if (this.pnlFolers.Children.Contains(item))
+                if (this.pnlFolders.Children.Contains(item))
                 {
-                    this.pnlFolers.Children.Remove(item);
+                    this.pnlFolders.Children.Remove(item);
                 }
 
 

@@ -50,8 +50,8 @@ namespace Dorlaren.xSyncSettingLib.UI
         
         private void Window_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            var hitPoint = e.GetPosition(pnlFolers);
-            if (hitPoint.X < 0 || hitPoint.Y < 0 || hitPoint.X > pnlFolers.ActualWidth || hitPoint.Y > pnlFolers.ActualHeight)
+            var hitPoint = e.GetPosition(pnlDevices);
+            if (hitPoint.X < 0 || hitPoint.Y < 0 || hitPoint.X > pnlDevices.ActualWidth || hitPoint.Y > pnlDevices.ActualHeight)
             {
                 foreach (WiviaDeviceItemViewModel item in this.ViewModel.Devices)
                 {
@@ -78,7 +78,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             item.RemoveClick += item_RemoveClick;
             item.Tapped += item_Tapped;
             item.Leave += item_Leave;
-            pnlFolers.Children.Add(item);
+            pnlDevices.Children.Add(item);
 
             this.ViewModel.OnSettingChanged();
 
@@ -123,7 +123,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         private void RemoveItem(WiviaDeviceItemViewModel itemViewModel)
         {
             WiviaDeviceItem toRemoveItem = null;
-            foreach (var c in this.pnlFolers.Children)
+            foreach (var c in this.pnlDevices.Children)
             {
                 WiviaDeviceItem item = c as WiviaDeviceItem;
                 if (item == null) continue;
@@ -142,9 +142,9 @@ namespace Dorlaren.xSyncSettingLib.UI
                 toRemoveItem.Leave -= item_Leave;
                 toRemoveItem.ViewModel.SettingChanged -= ItemViewModel_SettingChanged;
 
-                if (this.pnlFolers.Children.Contains(toRemoveItem))
+                if (this.pnlDevices.Children.Contains(toRemoveItem))
                 {
-                    this.pnlFolers.Children.Remove(toRemoveItem);
+                    this.pnlDevices.Children.Remove(toRemoveItem);
                 }
                 if (this.ViewModel.Devices.Contains(itemViewModel))
                 {
