@@ -100,10 +100,10 @@ namespace Dorlaren.xSyncSettingLib.UI
                             this.pnlInstall.Visibility = System.Windows.Visibility.Visible;
                             this.ConfirmResultMessagePanel.Visibility = System.Windows.Visibility.Visible;
                             var message = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Comp"] as string;
-                            var message2 = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Version"] as string;
+                            var versionLabel = Application.Current.Resources["str_AdminDialog_Update_Update_Confirm_Version"] as string;
                             this.ViewModel.ConfirmStatusMessage = string.Empty;
                             this.ViewModel.ConfirmResultMessage = message;
-                            this.ViewModel.Version = message2 + version;
+                            this.ViewModel.Version = versionLabel + version;
                         }
                         else
                         {

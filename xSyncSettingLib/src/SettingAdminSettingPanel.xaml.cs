@@ -505,18 +505,18 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// <param name="e"></param>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            string name;
+            string dialogTitle;
             string message;
 
             //フォルダ名作成先のヌルチェック
             if(this.AdminDataSaveViewModel.OrderListNullCheck() == false)
             {
                 //フォルダ名作成先が空である。
-                name = Application.Current.Resources["str_AdminDialog_DataSave_DirectoryOrder_Title"] as string;
+                dialogTitle = Application.Current.Resources["str_AdminDialog_DataSave_DirectoryOrder_Title"] as string;
 
                 message = Application.Current.Resources["str_AdminDialog_DataSave_DirectoryOrder_WatchOut"] as string;
                 CustomCommonDialog.ShowDialog(Window.GetWindow(this)
-                    , name
+                    , dialogTitle
                     , message
                     , CustomCommonDialog.DIALOG_BUTTON.Ok
                     , CustomCommonDialog.DIALOG_ICON.Error);
@@ -580,11 +580,11 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
 
                         
-            name = Application.Current.Resources["str_AdminDialog_Common_Title"] as string;
+            dialogTitle = Application.Current.Resources["str_AdminDialog_Common_Title"] as string;
 
             message = Application.Current.Resources["str_AdminDialog_Done"] as string;
             CustomCommonDialog.ShowDialog(Window.GetWindow(this)
-                , name
+                , dialogTitle
                 , message
                 , CustomCommonDialog.DIALOG_BUTTON.Ok
                 , CustomCommonDialog.DIALOG_ICON.Information);
