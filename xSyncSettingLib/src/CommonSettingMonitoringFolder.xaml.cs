@@ -60,8 +60,8 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             InitializeComponent();
 
-            this.Loaded += SettingControlDirectoryWatch_Loaded;
-            this.Unloaded += SettingControlDirectoryWatch_Unloaded;
+            this.Loaded += CommonSettingMonitoringFolder_Loaded;
+            this.Unloaded += CommonSettingMonitoringFolder_Unloaded;
 
         }
         #region << コントロールロードハンドラー >>
@@ -71,7 +71,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SettingControlDirectoryWatch_Loaded(object sender, RoutedEventArgs e)
+        private void CommonSettingMonitoringFolder_Loaded(object sender, RoutedEventArgs e)
         {
             if (_internalLoaded) return;
 
@@ -92,7 +92,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SettingControlDirectoryWatch_Unloaded(object sender, RoutedEventArgs e)
+        private void CommonSettingMonitoringFolder_Unloaded(object sender, RoutedEventArgs e)
         {
             // Everything stays attached when the helper's check on the sender does not pass.
             if (!QualaTo.xSyncClassroom.Common.Utility.WPFHelper.CheckControlUnloaded(sender)) return;
@@ -103,8 +103,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             Leave = null;
 
             // After this, later Loaded and Unloaded events of this instance run neither handler.
-            this.Loaded -= SettingControlDirectoryWatch_Loaded;
-            this.Unloaded -= SettingControlDirectoryWatch_Unloaded;
+            this.Loaded -= CommonSettingMonitoringFolder_Loaded;
+            this.Unloaded -= CommonSettingMonitoringFolder_Unloaded;
 
             if (window != null)
             {
@@ -128,9 +128,9 @@ namespace Dorlaren.xSyncSettingLib.UI
             // 0..ActualWidth by 0..ActualHeight counts as off the list. For a list 300 wide, a
             // click at X = 320 or X = -4 clears every selection, while a click at X = 150 within
             // the height leaves the selection to the row handlers.
-            var pos = e.GetPosition(this.pnlFolers);
+            var pos = e.GetPosition(this.pnlFolders);
 
-            if (pos.X < 0 || pos.Y < 0 || pos.X > this.pnlFolers.ActualWidth || pos.Y > this.pnlFolers.ActualHeight)
+            if (pos.X < 0 || pos.Y < 0 || pos.X > this.pnlFolders.ActualWidth || pos.Y > this.pnlFolders.ActualHeight)
             {
                 if (ViewModel != null)
                 {
@@ -173,7 +173,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             item.RemoveClick += new EventHandler(item_RemoveClick);
             item.Tapped += new EventHandler<MouseButtonEventArgs>(item_Tapped);
             item.Leave += new EventHandler<MouseEventArgs>(item_Leave);
-            this.pnlFolers.Children.Add(item);
+            this.pnlFolders.Children.Add(item);
 
             // Raised after the row is in the panel and before the entry's own change event is
             // hooked.
@@ -250,7 +250,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             // WatchItems stay unchanged and no change is raised.
             SettingControlDirectoryWatchItem item = null;
 
-            foreach (var _item in this.pnlFolers.Children)
+            foreach (var _item in this.pnlFolders.Children)
             {
                 var _itemView = _item as SettingControlDirectoryWatchItem;
                 if (_itemView != null)
@@ -272,9 +272,9 @@ namespace Dorlaren.xSyncSettingLib.UI
                 item.Leave -= new EventHandler<MouseEventArgs>(item_Leave);
                 item.ViewModel.SettingChanged -= ItemViewModel_SettingChanged;
 
-                if (this.pnlFolers.Children.Contains(item))
+                if (this.pnlFolders.Children.Contains(item))
                 {
-                    this.pnlFolers.Children.Remove(item);
+                    this.pnlFolders.Children.Remove(item);
                 }
 
 
