@@ -64,8 +64,8 @@ namespace Dorlaren.xSyncSettingLib.UI
 
         void Window_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            Point point = e.GetPosition(pnlFolers);
-            if (point.X < 0 || point.Y < 0 || point.X > pnlFolers.ActualWidth || point.Y > pnlFolers.ActualHeight)
+            Point point = e.GetPosition(pnlFolders);
+            if (point.X < 0 || point.Y < 0 || point.X > pnlFolders.ActualWidth || point.Y > pnlFolders.ActualHeight)
             {
                 foreach (var item in ViewModel.WatchItems)
                 {
@@ -91,7 +91,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             item.RemoveClick += item_RemoveClick;
             item.Tapped += item_Tapped;
             item.Leave += item_Leave;
-            pnlFolers.Children.Add(item);
+            pnlFolders.Children.Add(item);
         }
 
         void item_Leave(object sender, MouseEventArgs e)
@@ -127,7 +127,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         private void RemoveItem(SettingControlDirectoryWatchItemViewModel itemViewModel)
         {
             SettingControlDirectoryWatchItem removeItem = null;
-            foreach (var item in pnlFolers.Children)
+            foreach (var item in pnlFolders.Children)
             {
                 var it = item as SettingControlDirectoryWatchItem;
                 if (it != null)
@@ -145,9 +145,9 @@ namespace Dorlaren.xSyncSettingLib.UI
                 removeItem.RemoveClick -= item_RemoveClick;
                 removeItem.Tapped -= item_Tapped;
                 removeItem.Leave -= item_Leave;
-                if (pnlFolers.Children.Contains(removeItem))
+                if (pnlFolders.Children.Contains(removeItem))
                 {
-                    pnlFolers.Children.Remove(removeItem);
+                    pnlFolders.Children.Remove(removeItem);
                 }
                 if (ViewModel.WatchItems.Contains(itemViewModel))
                 {
