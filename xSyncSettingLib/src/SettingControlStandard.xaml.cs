@@ -48,14 +48,14 @@ namespace Dorlaren.xSyncSettingLib.UI
         {
             InitializeComponent();
 
-            SetControlVisibile();
+            SetControlVisible();
 
         }
 
         /// <summary>
         /// オープン対象のコントロールを描画する。
         /// </summary>
-        private void SetControlVisibile()
+        private void SetControlVisible()
         {
             if (SettingUIStatus.IsShowSettingContentAspectRate)
             {

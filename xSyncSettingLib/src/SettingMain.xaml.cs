@@ -368,13 +368,13 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// </summary>
         /// <param name="viewEnum">表示する設定画面</param>
         /// <param name="preset">表示するプリセット</param>
-        /// <param name="forcedUpdaete">同じ画面でも再生成するかどうか</param>
-        protected void ShowMenu(SettingViewEnum viewEnum, PresetItemViewModel preset, bool forcedUpdaete)
+        /// <param name="forcedUpdate">同じ画面でも再生成するかどうか</param>
+        protected void ShowMenu(SettingViewEnum viewEnum, PresetItemViewModel preset, bool forcedUpdate)
         {
             if (settingControlBase != null)
             {
                 //同じ画面が選択された場合は選択状態のみ更新する
-                if (!forcedUpdaete && this.SettingMainViewModel.SelectedSettingView == viewEnum)
+                if (!forcedUpdate && this.SettingMainViewModel.SelectedSettingView == viewEnum)
                 {
                     this.SettingMainViewModel.UpdateSelectedSettingView();
                     return;
@@ -524,7 +524,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public void SelectPreset(string presetFilePath, PresetType presetType)
         {
             //データが空になっている場合はデフォルト値を設定する
-            SetEmptyDataSettng();
+            SetEmptyDataSetting();
 
             if (presetType == PresetType.Default)
             {
@@ -723,16 +723,16 @@ namespace Dorlaren.xSyncSettingLib.UI
             //Selectionを変更するのでいったんイベントをトラップから削除する
             cmbPreset.SelectionChanged -= cmbPreset_SelectionChanged;
 
-            ComboBoxItem lastSlectedItem = null;
-            ComboBoxItem newSlectedItem = null;
+            ComboBoxItem lastSelectedItem = null;
+            ComboBoxItem newSelectedItem = null;
 
             if(e.RemovedItems.Count > 0)
             {
-                lastSlectedItem = e.RemovedItems[0] as ComboBoxItem;
+                lastSelectedItem = e.RemovedItems[0] as ComboBoxItem;
             }
             if(e.AddedItems.Count > 0)
             {
-                newSlectedItem = e.AddedItems[0] as ComboBoxItem;
+                newSelectedItem = e.AddedItems[0] as ComboBoxItem;
             }
 
             try
@@ -742,7 +742,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 if (status != SettingErrorEnum.E0000)
                 {
                     //エラーがある場合は選択されたプリセットを元に戻す
-                    cmbPreset.SelectedItem = lastSlectedItem;
+                    cmbPreset.SelectedItem = lastSelectedItem;
 
                     //エラーダイアログを表示
                     string errortitle = Application.Current.Resources["str_SettingDialog_ErrorMsg_Title"] as string;
@@ -755,11 +755,11 @@ namespace Dorlaren.xSyncSettingLib.UI
                     return;
                 }
 
-                if (newSlectedItem != null)
+                if (newSelectedItem != null)
                 {
                     bool isReturn = false;
 
-                    string tag = newSlectedItem.Tag + string.Empty;
+                    string tag = newSelectedItem.Tag + string.Empty;
                     if (tag == CMB_PRESET_ITEM_IMPORT)
                     {
                         this.Dispatcher.BeginInvoke(new System.Action(() =>
@@ -793,11 +793,11 @@ namespace Dorlaren.xSyncSettingLib.UI
                     if(isReturn)
                     {
                         //空白の都合で、一つ前の選択をファイルを変更した時の項目にする
-                        cmbPreset.SelectedItem = lastSlectedItem;
+                        cmbPreset.SelectedItem = lastSelectedItem;
                         return;
                     }
 
-                    PresetItemViewModel viewModel = newSlectedItem.DataContext as PresetItemViewModel;
+                    PresetItemViewModel viewModel = newSelectedItem.DataContext as PresetItemViewModel;
                     if (viewModel != null)
                     {
                         //プリセット選択時の処理
@@ -1076,7 +1076,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 
 
                         //データが空になっている場合はデフォルト値を設定する
-                        SetEmptyDataSettng();
+                        SetEmptyDataSetting();
                         OnSettingChange();
 
 
@@ -1121,7 +1121,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             if (OnSaveSetting())
             {
                 //データが空になっている場合はデフォルト値を設定する
-                SetEmptyDataSettng();
+                SetEmptyDataSetting();
                 OnSettingChange();
             }
         }
@@ -1156,7 +1156,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         /// <summary>
         /// 指定されたデータが存在しない場合はデフォルト値を設定します。
         /// </summary>
-        private void SetEmptyDataSettng()
+        private void SetEmptyDataSetting()
         {
             if (this.CurrentPreset == null) return;
 
