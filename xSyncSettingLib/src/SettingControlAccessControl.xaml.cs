@@ -419,8 +419,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
             //M:¥00名前フォルダー
             // 構成としては、ルートの部分 単語（¥含む）単語(.＋複数の文字列)
-            string path2 = SettingUtility.ConvertToUNC(path);
-            bool match = Regex.IsMatch(path2, @"^(\\\\[\w\\\.]*|""\\\\[\w\.].* "")");
+            string uncPath = SettingUtility.ConvertToUNC(path);
+            bool match = Regex.IsMatch(uncPath, @"^(\\\\[\w\\\.]*|""\\\\[\w\.].* "")");
             if (match)
             {
                 if (checkAccess)
@@ -428,7 +428,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                     //ディレクトリ取得
                     try
                     {
-                        DirectoryInfo di = new DirectoryInfo(path2);
+                        DirectoryInfo di = new DirectoryInfo(uncPath);
                         var info = di.GetAccessControl();
                     }
                     catch (UnauthorizedAccessException)

@@ -818,12 +818,12 @@ namespace Dorlaren.xSyncSettingLib.UI
         private void PresetImport()
         {
             //プリセットファイル保存先取得
-            string pdfPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
             string filterExt = SettingUtility.PresetExt;
             string filter = (Application.Current.Resources["str_SettingDialog_ImportDlg_FilterPreset"] as string) + "(*" + filterExt + ")|*" + filterExt;
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
-            dlg.InitialDirectory = pdfPath;
+            dlg.InitialDirectory = documentsPath;
             dlg.Filter = filter;
             dlg.Title = Application.Current.Resources["str_SettingDialog_ImportDlg_Title"] as string;
             if (dlg.ShowDialog().Value)
@@ -844,7 +844,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             PresetItemViewModel preset = this.CurrentPreset.Clone();
 
             //プリセットファイル保存先取得
-            string pdfPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
             //ファイル名のデフォルト値
             //ファイル名の制限はそのエリアのみにかけておく。
@@ -859,7 +859,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             //保存時ダイアログ
             string filter = (Application.Current.Resources["str_SettingDialog_ExportDlg_FilterPreset"] as string) + "(*" + filterExt + ")|*" + filterExt;
             Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
-            dlg.InitialDirectory = pdfPath;
+            dlg.InitialDirectory = documentsPath;
             dlg.FileName = fileStr;
             dlg.Filter = filter;
             dlg.Title = Application.Current.Resources["str_SettingDialog_ExportDlg_Title"] as string;

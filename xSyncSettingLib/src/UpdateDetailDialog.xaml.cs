@@ -158,25 +158,25 @@ namespace Dorlaren.xSyncSettingLib.UI
             double sourceHeight = this.pnlSettingContent.ActualHeight;
 
             // スクロールの最小値
-            double down = 0;
+            double minY = 0;
             // スクロールの最大値
-            double up = sourceHeight - showAreaHeight;
+            double maxY = sourceHeight - showAreaHeight;
 
             // 領域外なら終了
-            if ((up - down) <= 0)
+            if ((maxY - minY) <= 0)
             {
                 return;
             }
 
             moveY = moveY + this.scrollBar.GetScroll();
 
-            if (moveY < down)
+            if (moveY < minY)
             {
-                moveY = down;
+                moveY = minY;
             }
-            else if (up < moveY)
+            else if (maxY < moveY)
             {
-                moveY = up;
+                moveY = maxY;
             }
 
             this.scrollBar.SetScroll(moveY);
