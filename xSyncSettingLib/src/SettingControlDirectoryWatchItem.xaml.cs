@@ -44,10 +44,10 @@ namespace Dorlaren.xSyncSettingLib.UI
         private void btnEdit_Click(object sender, RoutedEventArgs e)
         {
             DirectoryWatchNameDialog dlgname = DirectoryWatchNameDialog.CreateRenameDialog(Window.GetWindow(this), ViewModel.ViewName);
-            dlgname.OkClick += (EventHandler)((s, ev) =>
+            dlgname.OkClick += (s, ev) =>
             {
                 ViewModel.ChangeViewName(dlgname.GetText());
-            });
+            };
             dlgname.ShowDialog();
         }
     }

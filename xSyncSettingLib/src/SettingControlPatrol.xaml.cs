@@ -215,7 +215,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             {
                 case 0:
                     {
-                        enumTime = new int?(PATROL_TIME_BESTEFFORT).Value;
+                        enumTime = PATROL_TIME_BESTEFFORT;
                     }
                     break;
                 case 1:

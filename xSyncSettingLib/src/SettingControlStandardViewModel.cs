@@ -75,7 +75,7 @@ namespace Dorlaren.xSyncSettingLib.UI
             {
                 try
                 {
-                    return (string.Format(Application.Current.Resources["str_SettingDialog_Standard_Connection_Password_Random_Number"] as string, (int)PasswordLength));
+                    return (string.Format(Application.Current.Resources["str_SettingDialog_Standard_Connection_Password_Random_Number"] as string, PasswordLength));
                 }
                 catch(Exception)
                 {

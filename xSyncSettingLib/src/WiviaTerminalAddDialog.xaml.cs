@@ -274,7 +274,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public bool CheckIPAddress(string ip)
         {
             // .の数が3以外の場合
-            if ((ip.Length - ip.Replace(".".ToString(), "").Length) != 3)
+            if ((ip.Length - ip.Replace(".", "").Length) != 3)
             {
                 return false;
             }
