@@ -273,8 +273,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
             set
             {
-                string inputData = value;
-
                 // 数値チェック
                 int num;
                 if (int.TryParse(value, out num))
@@ -288,7 +286,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 else
                 {
                     // 空文字だったら反映する
-                    if (String.IsNullOrEmpty(inputData))
+                    if (String.IsNullOrEmpty(value))
                     {
                         this.SetProperty(ref this._WebDavPort, value);
                     }
@@ -429,7 +427,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                     try
                     {
                         DirectoryInfo di = new DirectoryInfo(uncPath);
-                        var info = di.GetAccessControl();
+                        di.GetAccessControl();
                     }
                     catch (UnauthorizedAccessException)
                     {

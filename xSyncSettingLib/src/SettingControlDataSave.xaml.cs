@@ -19,13 +19,11 @@ namespace Dorlaren.xSyncSettingLib.UI
 
         public static string GetDefaultDeliveryHistoryDirectory()
         {
-            string path = CommonDefine.GetDocumentDirectory(); ;
-            return path;
+            return CommonDefine.GetDocumentDirectory();
         }
         public static string GetDefaultReceiveHistoryDirectory()
         {
-            string path = CommonDefine.GetDocumentDirectory(); ;
-            return path;
+            return CommonDefine.GetDocumentDirectory();
         }
         #region コンストラクタ
         public SettingControlDataSave()
