@@ -392,7 +392,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
 
         #endregion
 
-        #region セレクターエリアの魔逗子
+        #region セレクターエリア
         private void sleBasic_Click(object sender, RoutedEventArgs e)
         {
             ShowMenu(SettingGeneralEnum.Basic);
