@@ -588,12 +588,12 @@ namespace Dorlaren.xSyncSettingLib.UI
 				case Enum.SettingExternalDeviceEnum.EasyController:
 					// --- EasyController ---
 					// 画面成生
-					ExternalDeviceSettingControlEC exc = new ExternalDeviceSettingControlEC();
+					ExternalDeviceSettingControlEC controlEC = new ExternalDeviceSettingControlEC();
 					// A new control is built on every selection and given the shared view model.
-					exc.SetViewModel(this.ExternalDeviceSettingControlECViewModel);
+					controlEC.SetViewModel(this.ExternalDeviceSettingControlECViewModel);
 					
 					// コンテンツ表示
-					this.settingControlBase = exc;
+					this.settingControlBase = controlEC;
 					break;
 				case Enum.SettingExternalDeviceEnum.ExternalDisplay:
 					// --- 外部ディスプレイ ---
