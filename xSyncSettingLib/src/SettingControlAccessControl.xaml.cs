@@ -273,8 +273,6 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
             set
             {
-                string inputData = value;
-
                 // 数値チェック
                 int num;
                 if (int.TryParse(value, out num))
@@ -288,7 +286,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 else
                 {
                     // 空文字だったら反映する
-                    if (String.IsNullOrEmpty(inputData))
+                    if (String.IsNullOrEmpty(value))
                     {
                         this.SetProperty(ref this._WebDavPort, value);
                     }
@@ -419,8 +417,8 @@ namespace Dorlaren.xSyncSettingLib.UI
             }
             //M:¥00名前フォルダー
             // 構成としては、ルートの部分 単語（¥含む）単語(.＋複数の文字列)
-            string path2 = SettingUtility.ConvertToUNC(path);
-            bool match = Regex.IsMatch(path2, @"^(\\\\[\w\\\.]*|""\\\\[\w\.].* "")");
+            string uncPath = SettingUtility.ConvertToUNC(path);
+            bool match = Regex.IsMatch(uncPath, @"^(\\\\[\w\\\.]*|""\\\\[\w\.].* "")");
             if (match)
             {
                 if (checkAccess)
@@ -428,8 +426,8 @@ namespace Dorlaren.xSyncSettingLib.UI
                     //ディレクトリ取得
                     try
                     {
-                        DirectoryInfo di = new DirectoryInfo(path2);
-                        var info = di.GetAccessControl();
+                        DirectoryInfo di = new DirectoryInfo(uncPath);
+                        di.GetAccessControl();
                     }
                     catch (UnauthorizedAccessException)
                     {

@@ -239,7 +239,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 return string.Empty;
             }
             string Result = "";
-            bool Checker = false;
+            bool IsMaxLength = false;
             try
             {
                 System.Text.RegularExpressions.MatchCollection Matches = System.Text.RegularExpressions.Regex.Matches(input, "[0-9]+");
@@ -251,11 +251,11 @@ namespace Dorlaren.xSyncSettingLib.UI
                         if (4 <= Result.Length)
                         {
                             Result = Result.Substring(0, 4);
-                            Checker = true;
+                            IsMaxLength = true;
                             break;
                         }
                     }
-                    if (Checker)
+                    if (IsMaxLength)
                         break;
                 }
             }
@@ -274,7 +274,7 @@ namespace Dorlaren.xSyncSettingLib.UI
         public bool CheckIPAddress(string ip)
         {
             // .の数が3以外の場合
-            if ((ip.Length - ip.Replace(".".ToString(), "").Length) != 3)
+            if ((ip.Length - ip.Replace(".", "").Length) != 3)
             {
                 return false;
             }
