@@ -155,10 +155,10 @@ namespace Dorlaren.xSyncSettingLib.UI
 
 			// These panel-wide handlers run alongside the scroll-area handlers wired in XAML; they
 			// track a press for the Leave notification, not for scrolling.
-			this.MouseLeftButtonDown += this.SettingCommonPanel_MouseLeftButtonDown;
-			this.MouseLeftButtonUp += this.SettingCommonPanel_MouseLeftButtonUp;
-			this.MouseMove += this.SettingCommonPanel_MouseMove;
-			this.MouseLeave += this.SettingCommonPanel_MouseLeave;
+			this.MouseLeftButtonDown += this.SettingExternalDevicePanel_MouseLeftButtonDown;
+			this.MouseLeftButtonUp += this.SettingExternalDevicePanel_MouseLeftButtonUp;
+			this.MouseMove += this.SettingExternalDevicePanel_MouseMove;
+			this.MouseLeave += this.SettingExternalDevicePanel_MouseLeave;
 		}
 
 		/// <summary>
@@ -210,7 +210,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 		/// </summary>
 		/// <param name="sender">イベント送信元</param>
 		/// <param name="e">イベント引数</param>
-		private void SettingCommonPanel_MouseLeave(object sender, MouseEventArgs e)
+		private void SettingExternalDevicePanel_MouseLeave(object sender, MouseEventArgs e)
 		{
 			// クリックで画面内にあった場合にのみ処理を行う。
 			if (this.isTouchDown == true)
@@ -230,7 +230,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 		/// </summary>
 		/// <param name="sender">イベント送信元</param>
 		/// <param name="e">イベント引数</param>
-		private void SettingCommonPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		private void SettingExternalDevicePanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			// クリックで画面内にあった場合にのみ処理を行う。
 			if (this.isTouchDown == true)
@@ -249,7 +249,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 		/// </summary>
 		/// <param name="sender">イベント送信元</param>
 		/// <param name="e">イベント引数</param>
-		private void SettingCommonPanel_MouseMove(object sender, MouseEventArgs e)
+		private void SettingExternalDevicePanel_MouseMove(object sender, MouseEventArgs e)
 		{
 			// クリックで画面内にあった場合にのみ処理を行う。
 			if (this.isTouchDown == true)
@@ -278,7 +278,7 @@ namespace Dorlaren.xSyncSettingLib.UI
 		/// </summary>
 		/// <param name="sender">イベント送信元</param>
 		/// <param name="e">イベント引数</param>
-		private void SettingCommonPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+		private void SettingExternalDevicePanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// A second press while one is still tracked keeps the first downPoint, so the range is
 			// measured from the original press.

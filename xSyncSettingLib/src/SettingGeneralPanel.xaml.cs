@@ -144,13 +144,13 @@ namespace Dorlaren.xSyncSettingLib.UI {
             this.GeneralSettingMonitoringFolderControlViewModel = new SettingControlDirectoryWatchViewModel();
             this.GeneralSettingMonitoringFolderControlViewModel.SettingChanged += GeneralSettingMonitoringFolderControlViewModel_SettingChanged;
 
-            this.Loaded += this.SettingCommonPanel_Loaded;
-            this.Unloaded += this.SettingCommonPanel_Unloaded;
+            this.Loaded += this.SettingGeneralPanel_Loaded;
+            this.Unloaded += this.SettingGeneralPanel_Unloaded;
 
-            this.MouseLeftButtonDown += SettingCommonPanel_MouseLeftButtonDown;
-            this.MouseLeftButtonUp += SettingCommonPanel_MouseLeftButtonUp;
-            this.MouseMove += SettingCommonPanel_MouseMove;
-            this.MouseLeave += SettingCommonPanel_MouseLeave;
+            this.MouseLeftButtonDown += SettingGeneralPanel_MouseLeftButtonDown;
+            this.MouseLeftButtonUp += SettingGeneralPanel_MouseLeftButtonUp;
+            this.MouseMove += SettingGeneralPanel_MouseMove;
+            this.MouseLeave += SettingGeneralPanel_MouseLeave;
         }
 
         private void GeneralSettingControlBasicViewModel_WhiteboardTemplateChangeButtonClicked(ref PVC.Ink.Core.BackgroundGuideType type)
@@ -158,11 +158,11 @@ namespace Dorlaren.xSyncSettingLib.UI {
             OnWhiteboardTemplateChangeButtonClicked(ref type);
         }
 
-        #region SettingCommonPanelに関する処理
+        #region SettingGeneralPanelに関する処理
         private Point downPoint;
         private bool isTouchDown = false;
         private const double tappedRange = 20;
-        private void SettingCommonPanel_MouseLeave(object sender, MouseEventArgs e)
+        private void SettingGeneralPanel_MouseLeave(object sender, MouseEventArgs e)
         {
             if (this.isTouchDown)
             {
@@ -171,7 +171,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
             }
             e.Handled = true;
         }
-        private void SettingCommonPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void SettingGeneralPanel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (this.isTouchDown)
             {
@@ -180,7 +180,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
             }
             e.Handled = true;
         }
-        private void SettingCommonPanel_MouseMove(object sender, MouseEventArgs e)
+        private void SettingGeneralPanel_MouseMove(object sender, MouseEventArgs e)
         {
             if (this.isTouchDown)
             {
@@ -193,7 +193,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
             }
             e.Handled = true;
         }
-        private void SettingCommonPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void SettingGeneralPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (!this.isTouchDown)
             {
@@ -220,7 +220,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
         }
         #endregion
 
-        private void SettingCommonPanel_Loaded(object sender, RoutedEventArgs e)
+        private void SettingGeneralPanel_Loaded(object sender, RoutedEventArgs e)
         {
             if (this._internalLoaded)
             {
@@ -231,7 +231,7 @@ namespace Dorlaren.xSyncSettingLib.UI {
             // 内容を設定する.
             ShowMenu(SettingGeneralEnum.Basic);
         }
-        private void SettingCommonPanel_Unloaded(object sender, RoutedEventArgs e)
+        private void SettingGeneralPanel_Unloaded(object sender, RoutedEventArgs e)
         {
             if (!QualaTo.xSyncClassroom.Common.Utility.WPFHelper.CheckControlUnloaded(sender))
             {
