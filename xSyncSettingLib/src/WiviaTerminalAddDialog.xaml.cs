@@ -239,7 +239,7 @@ namespace Dorlaren.xSyncSettingLib.UI
                 return string.Empty;
             }
             string Result = "";
-            bool IsMaxLength = false;
+            bool isMaxLength = false;
             try
             {
                 System.Text.RegularExpressions.MatchCollection Matches = System.Text.RegularExpressions.Regex.Matches(input, "[0-9]+");
@@ -251,11 +251,11 @@ namespace Dorlaren.xSyncSettingLib.UI
                         if (4 <= Result.Length)
                         {
                             Result = Result.Substring(0, 4);
-                            IsMaxLength = true;
+                            isMaxLength = true;
                             break;
                         }
                     }
-                    if (IsMaxLength)
+                    if (isMaxLength)
                         break;
                 }
             }
